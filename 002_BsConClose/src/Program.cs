@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace BsConClose
+{
+    static class Program
+    {
+        /// <summary>
+        /// 해당 응용 프로그램의 주 진입점입니다.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Visual styles and text rendering are set before the form creates any control.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new frmBsConClose());
+        }
+    }
+}

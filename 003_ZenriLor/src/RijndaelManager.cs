@@ -1,0 +1,91 @@
+using System;
+using System.Security.Cryptography;
+
+namespace ZenriLor
+{
+	public class RijndaelManager
+	{
+		/// <summary>
+		/// 加密方法名称
+		/// </summary>
+		public static string AlgorithmName
+		{
+			get
+			{
+				return "Rijndael";
+			}
+		}
+
+		/// <summary>
+		/// 加密方法类
+		/// </summary>
+		private RijndaelManaged _pRijndaelManaged;
+
+		public RijndaelManaged Provider
+		{
+			get
+			{
+				return _pRijndaelManaged;
+			}
+		}
+
+		/// <summary>
+		/// 构造函数
+		/// </summary>
+		/// <param name="strPassword">密码</param>
+		/// <param name="strInitialValue">初始向量</param>
+		public RijndaelManager(string strPassword, string strInitialValue)
+		{
+			_pRijndaelManaged = new RijndaelManaged();
+
+			// Set the secret key for the RijndaelManaged object.
+			StringEncodingManager pPassword = new StringEncodingManager(StringEncodingManager.Unicode, strPassword);
+			Base64StringManager pBase64String = new Base64StringManager(pPassword.Bytes);
+			string strPasswordValid = GetValidString(pBase64String.String, _pRijndaelManaged.KeySize/16);
+			StringEncodingManager pPasswordValid = new StringEncodingManager(StringEncodingManager.Unicode, strPasswordValid);
+			_pRijndaelManaged.Key = pPasswordValid.Bytes;
+
+			// Set the initialization vector for the RijndaelManaged object.
+			StringEncodingManager pInitialValue = new StringEncodingManager(StringEncodingManager.Unicode, strInitialValue);
+			Base64StringManager pInitialBase64String = new Base64StringManager(pInitialValue.Bytes);
+			string strInitialValueValid = GetValidString(pInitialBase64String.String, _pRijndaelManaged.IV.Length / 2);
+			StringEncodingManager pInitialValueValid = new StringEncodingManager(StringEncodingManager.Unicode, strInitialValueValid);
+			_pRijndaelManaged.IV = pInitialValueValid.Bytes;
+		}
+
+		/// <summary>
+		/// 加密byte[]
+		/// </summary>
+		/// <param name="pBytes">要加密的byte[]</param>
+		/// <returns>加密后的byte[]</returns>
+		public byte[] Encrypt(byte[] pBytes)
+		{
+			return _pRijndaelManaged.CreateEncryptor().TransformFinalBlock(pBytes, 0, pBytes.Length);
+		}
+
+		/// <summary>
+		/// 解密byte[]
+		/// </summary>
+		/// <param name="pBytes">要解密的byte[]</param>
+		/// <returns>解密后的byte[]</returns>
+		public byte[] Decrypt(byte[] pBytes)
+		{
+			return _pRijndaelManaged.CreateDecryptor().TransformFinalBlock(pBytes, 0, pBytes.Length);
+		}
+
+		/// <summary>
+		/// 延长Key或IV的长度，使长度合乎要求；如果超过需要的长度，则截取子字符串
+		/// </summary>
+		/// <param name="pString">原始的Key或IV</param>
+		/// <param name="nLength">要求的Key或IV的长度</param>
+		/// <returns>延长后的Key或IV</returns>
+		private string GetValidString(string pString, int nLength)
+		{
+			while(pString.Length<nLength)
+			{
+				pString+=pString;
+			}
+			return pString.Substring(0, nLength);
+		}
+	}
+}
