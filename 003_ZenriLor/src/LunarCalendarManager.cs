@@ -178,10 +178,11 @@ namespace ZenriLor
                 int nLeapMonth = _pKoreanLunisolarCalendar.GetLeapMonth(dteLunar.Year);
 
                 // 현재 월이 윤달 이후이면 월 값을 보정한다.
-                if (dteLunar.Month >= nLeapMonth - 1)
+                if (dteLunar.Month >= nLeapMonth)
                 {
-                    // Counterpart of the lunar conversion: months from nLeapMonth - 1 on are moved
-                    // up one position before converting.
+                    // Counterpart of the lunar conversion: months from nLeapMonth on are moved up
+                    // one position before converting, so the ordinary month before the leap month
+                    // keeps its own position.
                     return _pKoreanLunisolarCalendar.ToDateTime(dteLunar.Year, dteLunar.Month + 1, dteLunar.Day, 0, 0, 0, 0);
                 }
                 else

@@ -398,7 +398,7 @@ namespace ZenriLor
             {
                 case VolumeUnitType.Inch3: return dSource * (125000000D / 2048383D); // "1 리터 = 61.02374409473228 입방인치"
                 case VolumeUnitType.Feet3: return dSource * (1953125D / 55306341D); // "1 리터 = 0.0353146667214885 입방피트"
-                case VolumeUnitType.Yard3: return dSource * (1953125D / 149271207D); // "1 리터 = 0.0013079506567665 입방야드"
+                case VolumeUnitType.Yard3: return dSource * (1953125D / 1493271207D); // "1 리터 = 0.0013079506567665 입방야드"
                 case VolumeUnitType.Gallon: return dSource * (125000000D / 473176473D); // "1 리터 = 0.2641720523581484 미국 갤런"
                 case VolumeUnitType.HOP: return dSource * (100000D / 18039D); // "1 리터 = 5.5442760469654696 흡"
                 default: return Double.NaN;
@@ -477,7 +477,7 @@ namespace ZenriLor
             // 27 ft³ = 46656 in³.
             switch (pVolumeUnitType)
             {
-                case VolumeUnitType.Liter: return dSource * (149271207D / 1953125D); // "1 입방야드 = 764.5546752 리터"
+                case VolumeUnitType.Liter: return dSource * (1493271207D / 1953125D); // "1 입방야드 = 764.5546752 리터"
                 case VolumeUnitType.Inch3: return dSource * (46656D / 1D); // "1 입방야드 = 46656 입방인치"
                 case VolumeUnitType.Feet3: return dSource * (27D / 1D); // "1 입방야드 = 27 입방피트"
                 case VolumeUnitType.Gallon: return dSource * (15552D / 77D); // "1 입방야드 = 201.974025974 미국 갤런"
@@ -529,7 +529,7 @@ namespace ZenriLor
             {
                 case VolumeUnitType.Liter: return dSource * (18039D / 100000D); // "1 흡 = 0.18039 리터"
                 case VolumeUnitType.Inch3: return dSource * (22548750D / 2048383D); // "1 흡 = 11.00467418588202 입방인치"
-                case VolumeUnitType.Feet3: return dSource * (3758125D / 58993430D); // "1 흡 = 0.06370883074071886 입방피트"
+                case VolumeUnitType.Feet3: return dSource * (3758125D / 589934304D); // "1 흡 = 0.006370412729889327 입방피트"
                 case VolumeUnitType.Yard3: return dSource * (3758125D / 15928226208D); // "1 흡 = 0.00023590678052877544 입방야드"
                 case VolumeUnitType.Gallon: return dSource * (1073750D / 22532213D); // "1 흡 = 0.04764992650504446 미국 갤런"
                 default: return Double.NaN;
