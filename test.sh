@@ -1,6 +1,18 @@
-#!/bin/sh
-# Builds everything and runs all the tests (see README.md).
+#!/bin/bash
+# Builds everything, starts the stand-in servers with their test data, runs all the tests under
+# Xvfb, then stops the servers (see README.md).
 set -e
 cd "$(dirname "$0")"
 dotnet build ZenriLor.sln
+
+RUN=$(mktemp -d)
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed tests/data/seed.sql > "$RUN/sqlserver.log" 2>&1 &
+SERVERS=$!
+trap 'kill $SERVERS 2>/dev/null; rm -rf "$RUN"' EXIT
+
+for i in $(seq 100); do
+    (echo > /dev/tcp/127.0.0.1/14330) 2>/dev/null && break
+    sleep 0.2
+done
+
 xvfb-run -a dotnet test tests/Tests.csproj --no-build
