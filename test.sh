@@ -8,11 +8,15 @@ dotnet build ZenriLor.sln
 RUN=$(mktemp -d)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed tests/data/seed.sql --seed 002_BsConClose/GalvoNoPlus.sql > "$RUN/sqlserver.log" 2>&1 &
 SERVERS=$!
+dotnet stubs/LicenceServer/bin/Debug/net10.0/LicenceServerStandIn.dll > "$RUN/licence.log" 2>&1 &
+SERVERS="$SERVERS $!"
 trap 'kill $SERVERS 2>/dev/null; rm -rf "$RUN"' EXIT
 
-for i in $(seq 100); do
-    (echo > /dev/tcp/127.0.0.1/14330) 2>/dev/null && break
-    sleep 0.2
+for PORT in 14330 18080; do
+    for i in $(seq 100); do
+        (echo > /dev/tcp/127.0.0.1/$PORT) 2>/dev/null && break
+        sleep 0.2
+    done
 done
 
 xvfb-run -a dotnet test tests/Tests.csproj --no-build
