@@ -19,4 +19,5 @@ for PORT in 14330 18080; do
     done
 done
 
-xvfb-run -a dotnet test tests/Tests.csproj --no-build
+# SendKeys reaches the active window, which a window manager names.
+xvfb-run -a sh -c "matchbox-window-manager -use_titlebar no > /dev/null 2>&1 & dotnet test tests/Tests.csproj --no-build"

@@ -38,5 +38,26 @@ namespace ZenriLor.WinForm.UI.DevExpress18
         UserMenu
     }
 
+    /// <summary>
+    /// XDate 의 MaskType: DateTime 은 "yyyy-MM-dd", FullDateTime 은 "yyyy-MM-dd HH:mm:ss".
+    /// </summary>
+    public enum DateTimeMasks
+    {
+        None = 0,
+        DateTime = 1,
+        FullDateTime = 2
+    }
+
+    /// <summary>
+    /// XDecimal, XDouble 의 UseMaskType (XFloat, XInteger, XLongInteger 도 같은 0/1/2 를 쓴다):
+    /// Dinamic 은 "n0", DynamicInteger 와 그 밖의 값은 "#########0".
+    /// </summary>
+    public enum FloatNumberMasks
+    {
+        None = 0,
+        Dinamic = 1,
+        DynamicInteger = 2
+    }
+
     #endregion
 }
