@@ -643,5 +643,22 @@ namespace DevExpress.XtraEditors
         {
             return new RepositoryItemMemoEdit();
         }
+
+        /// <summary>
+        /// Focus keeps the caret where it was, unless the text was selected before (a text box
+        /// would select it all).
+        /// </summary>
+        protected override void OnGotFocus(EventArgs pEventArgs)
+        {
+            int nSelectionStart = SelectionStart;
+            int nSelectionLength = SelectionLength;
+
+            base.OnGotFocus(pEventArgs);
+
+            if (nSelectionLength == 0)
+            {
+                Select(nSelectionStart, 0);
+            }
+        }
     }
 }

@@ -61,5 +61,74 @@ namespace Tests.DevExpress18Controls
                 Ui.Type("x"),
                 Ui.Step(() => Assert.Equal("고정", pReadOnly.Text)));
         }
+    
+        [Fact]
+        public void XButtonEdit_ShadesFocusAndReadOnly_EnterClicksTheCommandButton()
+        {
+            int nCommand = 0;
+            SimpleButton pCommand = new SimpleButton();
+            pCommand.Click += (pSender, pEventArgs) => nCommand++;
+            XButtonEdit pButtonEdit = new XButtonEdit { Text = "abc", CommandButton = pCommand };
+            XButtonEdit pReadOnly = new XButtonEdit { UseReadOnly = true };
+
+            Ui.Run(Ui.Host(pButtonEdit, pReadOnly, pCommand),
+                Ui.Step(() =>
+                {
+                    Assert.Equal(3, pButtonEdit.SelectionLength);
+                    Assert.Equal(Focused, pButtonEdit.BackColor);
+                    Assert.Equal(Grey, pReadOnly.BackColor);
+                }),
+                Ui.Type("xyz"),
+                Ui.Press("Return"),
+                Ui.Step(() =>
+                {
+                    Assert.Equal("xyz", pButtonEdit.Text);
+                    Assert.Equal(1, nCommand);
+                }));
+        }
+
+        [Fact]
+        public void XMemo_EnterStartsANewLine_SelectAllOnlyWhenAsked()
+        {
+            XMemo pMemo = new XMemo { Text = "first" };
+            XMemo pSelectAll = new XMemo { Text = "all", UseSelectAllWhenGotFocus = true };
+
+            Ui.Run(Ui.Host(pMemo, pSelectAll),
+                Ui.Step(() =>
+                {
+                    Assert.Equal(0, pMemo.SelectionLength);
+                    pMemo.SelectionStart = pMemo.Text.Length;
+                }),
+                Ui.Press("Return"),
+                Ui.Type("second"),
+                Ui.Step(() =>
+                {
+                    Assert.Equal(new[] { "first", "second" }, pMemo.Lines);
+                    pSelectAll.Focus();
+                }),
+                Ui.Step(() => Assert.Equal(3, pSelectAll.SelectionLength)));
+        }
+
+        [Fact]
+        public void XImageComboBox_PicksItemsByKeyboard_EnterClicksTheCommandButton()
+        {
+            int nCommand = 0;
+            SimpleButton pCommand = new SimpleButton();
+            pCommand.Click += (pSender, pEventArgs) => nCommand++;
+            XImageComboBox pComboBox = new XImageComboBox { CommandButton = pCommand };
+            pComboBox.Properties.Items.Add("정상");
+            pComboBox.Properties.Items.Add("품절");
+            pComboBox.SelectedIndex = 0;
+
+            Ui.Run(Ui.Host(pComboBox, pCommand),
+                Ui.Step(() => Assert.Equal(2, pComboBox.SelectionLength)),
+                Ui.Press("Down", "Return"),
+                Ui.Step(() =>
+                {
+                    Assert.Equal("품절", pComboBox.EditValue);
+                    Assert.Equal(1, pComboBox.SelectedIndex);
+                    Assert.Equal(1, nCommand);
+                }));
+        }
     }
 }
