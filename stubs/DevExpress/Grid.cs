@@ -22,6 +22,7 @@ namespace DevExpress.XtraGrid
     public class GridControl : DataGridView
     {
         private BaseView _pMainView;
+        private Point? _pDragStart;
 
         public GridControl()
         {
@@ -32,6 +33,8 @@ namespace DevExpress.XtraGrid
             AutoGenerateColumns = false;
             BackgroundColor = SystemColors.Window;
             ViewCollection = new ViewRepositoryCollection();
+            // Its own binding context lets the grid show its rows before it is on a form.
+            BindingContext = new BindingContext();
         }
 
         public BaseView MainView
@@ -50,6 +53,40 @@ namespace DevExpress.XtraGrid
         }
 
         public ViewRepositoryCollection ViewCollection { get; private set; }
+
+        /// <summary>
+        /// Dragging with the left button selects the block of cells from where it started, when
+        /// several may be selected.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs pMouseEventArgs)
+        {
+            HitTestInfo pHitTest = HitTest(pMouseEventArgs.X, pMouseEventArgs.Y);
+            _pDragStart = pHitTest.Type == DataGridViewHitTestType.Cell ? new Point(pHitTest.ColumnIndex, pHitTest.RowIndex) : (Point?)null;
+            base.OnMouseDown(pMouseEventArgs);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs pMouseEventArgs)
+        {
+            base.OnMouseMove(pMouseEventArgs);
+
+            HitTestInfo pHitTest = HitTest(pMouseEventArgs.X, pMouseEventArgs.Y);
+
+            if (pMouseEventArgs.Button != MouseButtons.Left || _pDragStart == null || !MultiSelect || pHitTest.Type != DataGridViewHitTestType.Cell)
+            {
+                return;
+            }
+
+            Point pStart = _pDragStart.Value;
+
+            for (int nRow = 0; nRow < RowCount; nRow++)
+            {
+                foreach (DataGridViewCell pCell in Rows[nRow].Cells)
+                {
+                    pCell.Selected = nRow >= Math.Min(pStart.Y, pHitTest.RowIndex) && nRow <= Math.Max(pStart.Y, pHitTest.RowIndex)
+                        && pCell.ColumnIndex >= Math.Min(pStart.X, pHitTest.ColumnIndex) && pCell.ColumnIndex <= Math.Max(pStart.X, pHitTest.ColumnIndex);
+                }
+            }
+        }
 
         /// <summary>
         /// Shows the data source's rows again after changes made to it.
@@ -355,7 +392,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return;
                 }
 
-                DataGridViewColumn pColumn = GridControl.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+                DataGridViewColumn pColumn = GridControl.Columns.Cast<DataGridViewColumn>().Where(pVisible => pVisible.Visible).OrderBy(pVisible => pVisible.DisplayIndex).FirstOrDefault();
 
                 if (value >= 0 && value < GridControl.RowCount && pColumn != null)
                 {

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress 18 (see README.md): XtraTreeList on WinForms' TreeView. The tree is built
 // from the data source's flat rows: KeyFieldName ("ID") keys a row, ParentFieldName ("ParentID")
-// names its parent, and a row whose parent is RootValue or no other row's key is a root. A node
+// names its parent, and a row whose parent is no other row's key is a root. A node
 // shows the row's other fields and carries the row's DataRowView. AfterFocusNode fires for every
 // focus change; AfterCheckNode only for a check the user makes.
 using System;
@@ -73,6 +73,7 @@ namespace DevExpress.XtraTreeList
     public class TreeList : TreeView, ISupportInitialize
     {
         private object _pDataSource;
+        private int _nSelects;
         private Dictionary<string, TreeListNode> _pNodesByKey = new Dictionary<string, TreeListNode>();
 
         public event NodeEventHandler AfterFocusNode;
@@ -84,7 +85,6 @@ namespace DevExpress.XtraTreeList
             HideSelection = false;
             KeyFieldName = "ID";
             ParentFieldName = "ParentID";
-            RootValue = 0;
             OptionsView = new TreeListOptionsView(this);
             OptionsBehavior = new TreeListOptionsBehavior(this);
         }
@@ -92,8 +92,6 @@ namespace DevExpress.XtraTreeList
         public string KeyFieldName { get; set; }
 
         public string ParentFieldName { get; set; }
-
-        public object RootValue { get; set; }
 
         public TreeListOptionsView OptionsView { get; private set; }
 
@@ -117,10 +115,25 @@ namespace DevExpress.XtraTreeList
             get { return new TreeListNodes(base.Nodes); }
         }
 
+        /// <summary>
+        /// Setting it raises AfterFocusNode when the focus changes, also where the TreeView
+        /// raises no AfterSelect (before it is shown, or for no node).
+        /// </summary>
         public TreeListNode FocusedNode
         {
             get { return SelectedNode as TreeListNode; }
-            set { SelectedNode = value; }
+            set
+            {
+                TreeNode pPrevious = SelectedNode;
+                int nSelects = _nSelects;
+
+                SelectedNode = value;
+
+                if (nSelects == _nSelects && pPrevious != value)
+                {
+                    AfterFocusNode?.Invoke(this, new NodeEventArgs(value));
+                }
+            }
         }
 
         public void BeginInit()
@@ -182,7 +195,7 @@ namespace DevExpress.XtraTreeList
                     string strParent = Key(((DataRowView)pNode.Tag)[ParentFieldName]);
                     TreeListNode pParent;
 
-                    if (strParent != Key(RootValue) && strParent != pNode.Key && pNodesByKey.TryGetValue(strParent, out pParent))
+                    if (strParent != pNode.Key && pNodesByKey.TryGetValue(strParent, out pParent))
                     {
                         pParent.BaseNodes.Add(pNode);
                     }
@@ -207,6 +220,7 @@ namespace DevExpress.XtraTreeList
 
         protected override void OnAfterSelect(TreeViewEventArgs pTreeViewEventArgs)
         {
+            _nSelects++;
             base.OnAfterSelect(pTreeViewEventArgs);
             AfterFocusNode?.Invoke(this, new NodeEventArgs(pTreeViewEventArgs.Node as TreeListNode));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -79,6 +80,31 @@ namespace Tests.Helpers
         public static IEnumerable<Action> Press(params string[] astrKeys)
         {
             return Step(() => _pTyping = Xdotool("key --delay 60 " + string.Join(" ", astrKeys)));
+        }
+
+        /// <summary>
+        /// Clicks the left button at a point of the control.
+        /// </summary>
+        public static IEnumerable<Action> Click(Control pControl, Func<Point> pPoint)
+        {
+            return Step(() =>
+            {
+                Point pScreen = pControl.PointToScreen(pPoint());
+                _pTyping = Xdotool(string.Format("mousemove {0} {1} click 1", pScreen.X, pScreen.Y));
+            });
+        }
+
+        /// <summary>
+        /// Drags with the left button from one point of the control to another.
+        /// </summary>
+        public static IEnumerable<Action> Drag(Control pControl, Func<Point> pFrom, Func<Point> pTo)
+        {
+            return Step(() =>
+            {
+                Point pStart = pControl.PointToScreen(pFrom());
+                Point pEnd = pControl.PointToScreen(pTo());
+                _pTyping = Xdotool(string.Format("mousemove {0} {1} mousedown 1 sleep 0.1 mousemove {2} {3} sleep 0.1 mousemove {4} {5} sleep 0.1 mouseup 1", pStart.X, pStart.Y, (pStart.X + pEnd.X) / 2, (pStart.Y + pEnd.Y) / 2, pEnd.X, pEnd.Y));
+            });
         }
 
         private static Process Xdotool(string strArguments)
