@@ -457,7 +457,6 @@ namespace DevExpress.XtraEditors
         {
             ToolStripDropDown pDropDown = new ToolStripDropDown { Padding = Padding.Empty };
             pDropDown.Items.Add(new ToolStripControlHost(pContent) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = pContent.Size });
-            pDropDown.Closed += (pSender, pEventArgs) => pDropDown.BeginInvoke((Action)pDropDown.Dispose);
             pDropDown.Show(this, new Point(0, Height));
             pContent.Focus();
 
@@ -515,7 +514,7 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowPopup()
         {
-            ListBox pListBox = new ListBox { IntegralHeight = false, Width = Math.Max(Width, 60), Height = Math.Min(Properties.Items.Count, 8) * 16 + 4 };
+            ListBox pListBox = new ListBox { Font = Font, IntegralHeight = false, Width = Math.Max(Width, 60), Height = Math.Min(Properties.Items.Count, 8) * 16 + 4 };
             pListBox.Items.AddRange(Properties.Items.ToArray());
             pListBox.SelectedIndex = SelectedIndex;
 
@@ -583,7 +582,10 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowPopup()
         {
-            MonthCalendar pCalendar = new MonthCalendar { MaxSelectionCount = 1 };
+            // Mono's calendar draws its days only in a larger font and with room beyond
+            // SingleMonthSize; it trims the size it is given to what it needs.
+            MonthCalendar pCalendar = new MonthCalendar { MaxSelectionCount = 1, Font = new Font(Font.FontFamily, 11f) };
+            pCalendar.Size = pCalendar.SingleMonthSize + new Size(70, 70);
 
             if (EditValue is DateTime)
             {
