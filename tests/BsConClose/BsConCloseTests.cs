@@ -62,26 +62,6 @@ namespace Tests.BsConCloseProgram
             }
         }
 
-        private static frmBsConClose Open()
-        {
-            frmBsConClose pForm = new frmBsConClose();
-            pForm.Show();
-            Application.DoEvents();
-
-            return pForm;
-        }
-
-        private static string Text(Form pForm, string strField)
-        {
-            return Private.Field<Control>(pForm, strField).Text;
-        }
-
-        private static void Click(Form pForm, string strButton)
-        {
-            Private.Field<Button>(pForm, strButton).PerformClick();
-            Application.DoEvents();
-        }
-
         [Fact]
         public void Load_ShowsStoreSettingsClosingSettingsAndDetachedStatus()
         {
@@ -89,22 +69,22 @@ namespace Tests.BsConCloseProgram
             WriteIni("Zenri#1433", strDataFile);
 
             using (Modal pModal = new Modal())
-            using (frmBsConClose pForm = Open())
+            using (frmBsConClose pForm = Private.Show(new frmBsConClose()))
             {
                 Assert.Empty(pModal.Messages);
-                Assert.Equal("127.0.0.1,14330", Text(pForm, "_txt매장DB서버명"));
-                Assert.Equal("GalvoNoPlus", Text(pForm, "_txt매장DB데이터명"));
-                Assert.Equal("sa", Text(pForm, "_txt매장DB아이디"));
-                Assert.Equal("Zenri#1433", Text(pForm, "_txt매장DB패스워드"));
-                Assert.Equal(strDataFile, Text(pForm, "_txt마감DB실제경로"));
-                Assert.Equal(Path.Combine(_strFolder, "BSCLOSE_log.ldf"), Text(pForm, "_txt마감DB로그파일"));
+                Assert.Equal("127.0.0.1,14330", Private.Text(pForm, "_txt매장DB서버명"));
+                Assert.Equal("GalvoNoPlus", Private.Text(pForm, "_txt매장DB데이터명"));
+                Assert.Equal("sa", Private.Text(pForm, "_txt매장DB아이디"));
+                Assert.Equal("Zenri#1433", Private.Text(pForm, "_txt매장DB패스워드"));
+                Assert.Equal(strDataFile, Private.Text(pForm, "_txt마감DB실제경로"));
+                Assert.Equal(Path.Combine(_strFolder, "BSCLOSE_log.ldf"), Private.Text(pForm, "_txt마감DB로그파일"));
 
-                Assert.Equal(".", Text(pForm, "_txt마감DB서버명"));
-                Assert.Equal("BSCLOSE", Text(pForm, "_txt마감DB데이터명"));
-                Assert.Equal("sa", Text(pForm, "_txt마감DB아이디"));
-                Assert.Equal("Zenri#1433", Text(pForm, "_txt마감DB패스워드"));
+                Assert.Equal(".", Private.Text(pForm, "_txt마감DB서버명"));
+                Assert.Equal("BSCLOSE", Private.Text(pForm, "_txt마감DB데이터명"));
+                Assert.Equal("sa", Private.Text(pForm, "_txt마감DB아이디"));
+                Assert.Equal("Zenri#1433", Private.Text(pForm, "_txt마감DB패스워드"));
 
-                Assert.Equal("마감데이터가 해제되어 있습니다.", Text(pForm, "_lbl상태"));
+                Assert.Equal("마감데이터가 해제되어 있습니다.", Private.Text(pForm, "_lbl상태"));
                 Assert.Equal(Color.Red, Private.Field<Label>(pForm, "_lbl상태").ForeColor);
             }
         }
@@ -118,9 +98,9 @@ namespace Tests.BsConCloseProgram
             try
             {
                 using (Modal pModal = new Modal())
-                using (frmBsConClose pForm = Open())
+                using (frmBsConClose pForm = Private.Show(new frmBsConClose()))
                 {
-                    Assert.Equal("otherpc\\sqlexpress,1433", Text(pForm, "_txt마감DB서버명"));
+                    Assert.Equal("otherpc\\sqlexpress,1433", Private.Text(pForm, "_txt마감DB서버명"));
                     Assert.StartsWith("현재PC는 마감서버PC가 아닙니다.", Assert.Single(pModal.Messages));
                 }
             }
@@ -135,7 +115,7 @@ namespace Tests.BsConCloseProgram
         {
             using (Modal pModal = new Modal())
             {
-                frmBsConClose pForm = Open();
+                frmBsConClose pForm = Private.Show(new frmBsConClose());
 
                 Assert.StartsWith("밝은매장 환경설정 파일을 읽어올수 없습니다.", Assert.Single(pModal.Messages));
                 Assert.True(pForm.IsDisposed);
@@ -145,7 +125,7 @@ namespace Tests.BsConCloseProgram
 
             using (Modal pModal = new Modal())
             {
-                frmBsConClose pForm = Open();
+                frmBsConClose pForm = Private.Show(new frmBsConClose());
 
                 Assert.StartsWith("밝은매장 데이터에 연결할수 없습니다.", pModal.Messages[0]);
                 Assert.True(pForm.IsDisposed);
@@ -159,15 +139,15 @@ namespace Tests.BsConCloseProgram
             WriteIni("Zenri#1433", string.Empty);
 
             using (Modal pModal = new Modal())
-            using (frmBsConClose pForm = Open())
+            using (frmBsConClose pForm = Private.Show(new frmBsConClose()))
             {
-                Assert.Equal(string.Empty, Text(pForm, "_txt마감DB로그파일"));
+                Assert.Equal(string.Empty, Private.Text(pForm, "_txt마감DB로그파일"));
 
                 pModal.FileToOpen = strDataFile;
-                Click(pForm, "_btn실제경로");
+                Private.Click(pForm, "_btn실제경로");
 
-                Assert.Equal(strDataFile, Text(pForm, "_txt마감DB실제경로"));
-                Assert.Equal(Path.Combine(_strFolder, "BSCLOSE_log.ldf"), Text(pForm, "_txt마감DB로그파일"));
+                Assert.Equal(strDataFile, Private.Text(pForm, "_txt마감DB실제경로"));
+                Assert.Equal(Path.Combine(_strFolder, "BSCLOSE_log.ldf"), Private.Text(pForm, "_txt마감DB로그파일"));
                 Assert.Contains("데이터_마감실제경로=" + strDataFile + "\r\n", File.ReadAllText(Ini));
                 Assert.Contains("데이터_SQLPass=Zenri#1433\r\n", File.ReadAllText(Ini));
             }
@@ -179,14 +159,14 @@ namespace Tests.BsConCloseProgram
             WriteIni("Zenri#1433", Path.Combine(_strFolder, "BSCLOSE.MDF"));
 
             using (Modal pModal = new Modal())
-            using (frmBsConClose pForm = Open())
+            using (frmBsConClose pForm = Private.Show(new frmBsConClose()))
             {
-                Click(pForm, "_btn연결하기");
+                Private.Click(pForm, "_btn연결하기");
                 Assert.Equal(new[] { "마감데이터 연결을 완료하였습니다." }, pModal.Messages);
-                Assert.Equal("마감데이터가 연결되어 있습니다.", Text(pForm, "_lbl상태"));
+                Assert.Equal("마감데이터가 연결되어 있습니다.", Private.Text(pForm, "_lbl상태"));
                 Assert.Equal(Color.Blue, Private.Field<Label>(pForm, "_lbl상태").ForeColor);
 
-                Click(pForm, "_btn해제하기");
+                Private.Click(pForm, "_btn해제하기");
                 Assert.Equal("마감데이터 해제를 완료하였습니다.", pModal.Messages[1]);
                 Assert.Equal(Color.Red, Private.Field<Label>(pForm, "_lbl상태").ForeColor);
             }
@@ -198,9 +178,9 @@ namespace Tests.BsConCloseProgram
             WriteIni("Zenri#1433", Path.Combine(_strFolder, "MISSING.MDF"));
 
             using (Modal pModal = new Modal())
-            using (frmBsConClose pForm = Open())
+            using (frmBsConClose pForm = Private.Show(new frmBsConClose()))
             {
-                Click(pForm, "_btn연결하기");
+                Private.Click(pForm, "_btn연결하기");
 
                 string strError = Assert.Single(pModal.Messages);
                 Assert.Contains("Error No: 1400", strError);
@@ -216,9 +196,9 @@ namespace Tests.BsConCloseProgram
 
             using (Modal pModal = new Modal())
             {
-                frmBsConClose pForm = Open();
+                frmBsConClose pForm = Private.Show(new frmBsConClose());
 
-                Click(pForm, "_btn종료하기");
+                Private.Click(pForm, "_btn종료하기");
 
                 Assert.True(pForm.IsDisposed);
             }

@@ -74,5 +74,27 @@ namespace Tests.Helpers
 
             throw new MissingFieldException(pOwner.GetType().Name, strName);
         }
+
+        /// <summary>
+        /// Shows the form, which runs its Load, and lets it handle what that posted.
+        /// </summary>
+        public static T Show<T>(T pForm) where T : Form
+        {
+            pForm.Show();
+            Application.DoEvents();
+
+            return pForm;
+        }
+
+        public static string Text(Form pForm, string strControl)
+        {
+            return Field<Control>(pForm, strControl).Text;
+        }
+
+        public static void Click(Form pForm, string strButton)
+        {
+            Field<Button>(pForm, strButton).PerformClick();
+            Application.DoEvents();
+        }
     }
 }

@@ -26,22 +26,7 @@ namespace Tests.MiraFenDialog
 
         private static frmAuth Open(int iPgSn)
         {
-            frmAuth pForm = new frmAuth("123-45-67890", "밝은약국", iPgSn, 3, "1.0.0", "02-123-4567", "서울시 중구");
-            pForm.Show();
-            Application.DoEvents();
-
-            return pForm;
-        }
-
-        private static string Text(frmAuth pForm, string strField)
-        {
-            return Private.Field<TextBox>(pForm, strField).Text;
-        }
-
-        private static void Click(frmAuth pForm, string strButton)
-        {
-            Private.Field<Button>(pForm, strButton).PerformClick();
-            Application.DoEvents();
+            return Private.Show(new frmAuth("123-45-67890", "밝은약국", iPgSn, 3, "1.0.0", "02-123-4567", "서울시 중구"));
         }
 
         [Fact]
@@ -57,17 +42,17 @@ namespace Tests.MiraFenDialog
             {
                 using (frmAuth pForm = Open(pProgram.Item1))
                 {
-                    Assert.Equal(pProgram.Item2, Text(pForm, "txt프로그램"));
+                    Assert.Equal(pProgram.Item2, Private.Text(pForm, "txt프로그램"));
                     Assert.Equal(pProgram.Item3, ZenriLor.RegistryManager.ApplicationPath);
-                    Assert.Equal("123-45-67890", Text(pForm, "txt사업자번호"));
-                    Assert.Equal("밝은약국", Text(pForm, "txt약국명"));
-                    Assert.Equal("단독", Text(pForm, "txt서클"));
-                    Assert.Equal("1.0.0", Text(pForm, "txt버전"));
-                    Assert.Equal("02-123-4567", Text(pForm, "txt전화번호"));
-                    Assert.Equal("서울시 중구", Text(pForm, "txt주소"));
-                    Assert.Equal(Environment.MachineName, Text(pForm, "txt피씨명"));
-                    Assert.Equal(string.Empty, Text(pForm, "txt고유코드"));
-                    Assert.Equal(string.Empty, Text(pForm, "txt인증만료일"));
+                    Assert.Equal("123-45-67890", Private.Text(pForm, "txt사업자번호"));
+                    Assert.Equal("밝은약국", Private.Text(pForm, "txt약국명"));
+                    Assert.Equal("단독", Private.Text(pForm, "txt서클"));
+                    Assert.Equal("1.0.0", Private.Text(pForm, "txt버전"));
+                    Assert.Equal("02-123-4567", Private.Text(pForm, "txt전화번호"));
+                    Assert.Equal("서울시 중구", Private.Text(pForm, "txt주소"));
+                    Assert.Equal(Environment.MachineName, Private.Text(pForm, "txt피씨명"));
+                    Assert.Equal(string.Empty, Private.Text(pForm, "txt고유코드"));
+                    Assert.Equal(string.Empty, Private.Text(pForm, "txt인증만료일"));
                 }
             }
         }
@@ -78,11 +63,11 @@ namespace Tests.MiraFenDialog
             using (Modal pModal = new Modal())
             using (frmAuth pForm = Open(2))
             {
-                Click(pForm, "btn인증요청");
+                Private.Click(pForm, "btn인증요청");
 
                 Assert.Equal("사용 인증이 거부되었습니다.\r\n인증 서버에 등록되지 않은 사용자입니다.", Assert.Single(pModal.Messages));
-                Assert.Equal(string.Empty, Text(pForm, "txt고유코드"));
-                Assert.Equal(string.Empty, Text(pForm, "txt인증만료일"));
+                Assert.Equal(string.Empty, Private.Text(pForm, "txt고유코드"));
+                Assert.Equal(string.Empty, Private.Text(pForm, "txt인증만료일"));
                 Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\Garrelix\GalvoNo\Auth").GetValueNames());
             }
         }
@@ -121,14 +106,14 @@ namespace Tests.MiraFenDialog
             using (Modal pModal = new Modal())
             using (frmAuth pForm = Open(4))
             {
-                Click(pForm, "btn인증삭제");
+                Private.Click(pForm, "btn인증삭제");
                 Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\Garrelix\BIVb\Auth").GetValueNames());
-                Assert.Equal(string.Empty, Text(pForm, "txt고유코드"));
+                Assert.Equal(string.Empty, Private.Text(pForm, "txt고유코드"));
 
                 Registry.CurrentUser.DeleteSubKeyTree(@"Software\Garrelix\BIVb\Auth");
-                Click(pForm, "btn인증삭제");
+                Private.Click(pForm, "btn인증삭제");
                 Assert.Empty(pModal.Messages);
-                Assert.Equal(string.Empty, Text(pForm, "txt인증만료일"));
+                Assert.Equal(string.Empty, Private.Text(pForm, "txt인증만료일"));
             }
         }
 
@@ -137,7 +122,7 @@ namespace Tests.MiraFenDialog
         {
             frmAuth pForm = Open(1);
 
-            Click(pForm, "btn종료");
+            Private.Click(pForm, "btn종료");
 
             Assert.True(pForm.IsDisposed);
         }
