@@ -234,17 +234,16 @@ namespace SqlServerStandIn
         {
             using (SqliteCommand pCommand = pConnection.CreateCommand())
             {
-                pCommand.CommandText = "CREATE TEMP TABLE IF NOT EXISTS sysdatabases (name TEXT, filename TEXT); DELETE FROM temp.sysdatabases;";
+                pCommand.CommandText = "CREATE TEMP TABLE IF NOT EXISTS sysdatabases (name TEXT); DELETE FROM temp.sysdatabases;";
                 pCommand.ExecuteNonQuery();
-                pCommand.CommandText = "INSERT INTO temp.sysdatabases (name, filename) VALUES (@name, @filename)";
+                pCommand.CommandText = "INSERT INTO temp.sysdatabases (name) VALUES (@name)";
 
                 lock (_pFiles)
                 {
-                    foreach (KeyValuePair<string, string> pFile in _pFiles)
+                    foreach (string strName in _pFiles.Keys)
                     {
                         pCommand.Parameters.Clear();
-                        pCommand.Parameters.AddWithValue("@name", pFile.Key);
-                        pCommand.Parameters.AddWithValue("@filename", pFile.Value);
+                        pCommand.Parameters.AddWithValue("@name", strName);
                         pCommand.ExecuteNonQuery();
                     }
                 }

@@ -502,8 +502,8 @@ namespace SqlServerStandIn
         #region Parameter values
 
         /// <summary>
-        /// Reads one TYPE_INFO and its value as a SQLite value: integers (bit included) as long,
-        /// float, real and decimal as double, text and dates as text, binary as a byte array.
+        /// Reads one TYPE_INFO and its value as a SQLite value: int, bigint and bit as long,
+        /// float and decimal as double, nvarchar as text, datetime as "yyyy-MM-dd HH:mm:ss.fff".
         /// </summary>
         private static object ReadValue(byte[] b, ref int p)
         {
@@ -512,20 +512,10 @@ namespace SqlServerStandIn
 
             switch (byType)
             {
-                case 0x30: return (long)b[p++];
-                case 0x32: return (long)b[p++];
-                case 0x34: p += 2; return (long)BitConverter.ToInt16(b, p - 2);
-                case 0x38: p += 4; return (long)BitConverter.ToInt32(b, p - 4);
-                case 0x7F: p += 8; return BitConverter.ToInt64(b, p - 8);
-                case 0x3B: p += 4; return (double)BitConverter.ToSingle(b, p - 4);
-                case 0x3E: p += 8; return BitConverter.ToDouble(b, p - 8);
-                case 0x3D: p += 8; return DateTimeValue(b, p - 8, 8);
                 case 0x26:
                 case 0x68:
                 case 0x6D:
                 case 0x6F:
-                case 0x6E:
-                case 0x24:
                     p++;
                     nLength = b[p++];
                     p += nLength;
@@ -542,27 +532,12 @@ namespace SqlServerStandIn
                     }
                     double dMagnitude = (double)new BigInteger(b.Skip(p - nLength + 1).Take(nLength - 1).Concat(new byte[] { 0 }).ToArray()) / Math.Pow(10, nScale);
                     return b[p - nLength] == 1 ? dMagnitude : -dMagnitude;
-                case 0x28:
-                case 0x29:
-                case 0x2A:
-                    int nTimeScale = byType == 0x28 ? 0 : b[p++];
-                    nLength = b[p++];
-                    p += nLength;
-                    return nLength == 0 ? null : DateTime2Value(byType, b, p - nLength, nLength, nTimeScale);
                 case 0xE7:
                 case 0xEF:
-                case 0xA7:
-                case 0xAF:
-                case 0xA5:
-                case 0xAD:
                     bool bPlp = BitConverter.ToUInt16(b, p) == 0xFFFF;
-                    p += (byType == 0xA5 || byType == 0xAD) ? 2 : 7;
-                    byte[] abyData = bPlp ? ReadPlp(b, ref p) : ReadUShortLength(b, ref p);
-                    if (abyData == null || byType == 0xA5 || byType == 0xAD)
-                    {
-                        return abyData;
-                    }
-                    return (byType == 0xE7 || byType == 0xEF) ? Encoding.Unicode.GetString(abyData) : Encoding.Latin1.GetString(abyData);
+                    p += 7;
+                    byte[] abyText = bPlp ? ReadPlp(b, ref p) : ReadUShortLength(b, ref p);
+                    return abyText == null ? null : Encoding.Unicode.GetString(abyText);
                 default:
                     throw new SqlError(8016, string.Format("The incoming RPC has a parameter of type 0x{0:X2} that this server does not support.", byType));
             }
@@ -575,9 +550,7 @@ namespace SqlServerStandIn
                 case 0x26: return nLength == 1 ? b[p] : nLength == 2 ? BitConverter.ToInt16(b, p) : nLength == 4 ? BitConverter.ToInt32(b, p) : BitConverter.ToInt64(b, p);
                 case 0x68: return (long)b[p];
                 case 0x6D: return nLength == 4 ? BitConverter.ToSingle(b, p) : BitConverter.ToDouble(b, p);
-                case 0x6F: return DateTimeValue(b, p, nLength);
-                case 0x6E: return nLength == 4 ? BitConverter.ToInt32(b, p) / 10000.0 : ((long)BitConverter.ToInt32(b, p) << 32 | BitConverter.ToUInt32(b, p + 4)) / 10000.0;
-                default: return new Guid(b.Skip(p).Take(16).ToArray()).ToString();
+                default: return DateTimeValue(b, p, nLength);
             }
         }
 
@@ -591,31 +564,6 @@ namespace SqlServerStandIn
                 : new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, p)).AddMinutes(BitConverter.ToUInt16(b, p + 2));
 
             return dteValue.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// date, time and datetime2: time in 10^-scale seconds, then days since 0001-01-01.
-        /// </summary>
-        private static string DateTime2Value(byte byType, byte[] b, int p, int nLength, int nScale)
-        {
-            int nTimeLength = byType == 0x28 ? 0 : byType == 0x29 ? nLength : nLength - 3;
-            long lTime = 0;
-
-            for (int i = nTimeLength - 1; i >= 0; i--)
-            {
-                lTime = (lTime << 8) | b[p + i];
-            }
-
-            TimeSpan pTime = TimeSpan.FromTicks(lTime * (long)Math.Pow(10, 7 - nScale));
-
-            if (byType == 0x29)
-            {
-                return pTime.ToString(@"hh\:mm\:ss\.fff", CultureInfo.InvariantCulture);
-            }
-
-            int nDays = b[p + nTimeLength] | (b[p + nTimeLength + 1] << 8) | (b[p + nTimeLength + 2] << 16);
-
-            return new DateTime(1, 1, 1).AddDays(nDays).Add(pTime).ToString(byType == 0x28 ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
         }
 
         private static byte[] ReadUShortLength(byte[] b, ref int p)
