@@ -232,17 +232,14 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+    /// <summary>
+    /// The focused row changed; 004 reads nothing from it.
+    /// </summary>
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int nPrevFocusedRowHandle, int nFocusedRowHandle)
+        internal FocusedRowChangedEventArgs()
         {
-            PrevFocusedRowHandle = nPrevFocusedRowHandle;
-            FocusedRowHandle = nFocusedRowHandle;
         }
-
-        public int PrevFocusedRowHandle { get; private set; }
-
-        public int FocusedRowHandle { get; private set; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -455,9 +452,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
             if (nFocusedRowHandle != _nFocusedRowHandle)
             {
-                int nPrevFocusedRowHandle = _nFocusedRowHandle;
                 _nFocusedRowHandle = nFocusedRowHandle;
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(nPrevFocusedRowHandle, nFocusedRowHandle));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs());
             }
         }
 

@@ -79,14 +79,12 @@ namespace Tests.DevExpress18Controls
                     Assert.Equal("1,234,567", pInteger.Text);
                     Assert.Equal(7654321, pPlain.Value);
                     Assert.Equal("7654321", pPlain.Text);
-                    Assert.Equal(HorizontalRight, pInteger.TextAlign);
+                    Assert.Equal(System.Windows.Forms.HorizontalAlignment.Right, pInteger.TextAlign);
                 }));
 
             pInteger.EditValue = null;
             Assert.Equal(0, pInteger.Value);
         }
-
-        private const System.Windows.Forms.HorizontalAlignment HorizontalRight = System.Windows.Forms.HorizontalAlignment.Right;
 
         [Fact]
         public void XLongInteger_TypedDigitsGiveALong()

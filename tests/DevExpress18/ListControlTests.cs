@@ -66,7 +66,7 @@ namespace Tests.DevExpress18Controls
             pGrid.AutoRefresh = true;
             Assert.Equal(4, pGrid.View.Count);
 
-            Ui.Run(Ui.Host(pGrid.InnerFilterControl.Parent == null ? (Control)pGrid : pGrid),
+            Ui.Run(Ui.Host(pGrid),
                 Ui.Step(() => pGrid.InnerFilterControl.Focus()),
                 Ui.Type("ta"),
                 Ui.Press("Return"),
