@@ -147,7 +147,7 @@ namespace ZenriLor
         /// <returns>签名</returns>
         public byte[] SignHash(byte[] pBytes, string strAlgorithmName)
         {
-            return _pDSACryptoServiceProvider.SignHash(pBytes, CryptoConfig.MapNameToOID(strAlgorithmName));
+            return _pDSACryptoServiceProvider.SignHash(pBytes, strAlgorithmName);
         }
         /// <summary>
         /// 用公钥和已计算的HASH校验签名。
@@ -158,7 +158,7 @@ namespace ZenriLor
         /// <returns>校验成功、失败</returns>
         public bool VerifyHash(byte[] pBytes, string strAlgorithmName, byte[] pHashBytes)
         {
-            return _pDSACryptoServiceProvider.VerifyHash(pBytes, CryptoConfig.MapNameToOID(strAlgorithmName), pHashBytes);
+            return _pDSACryptoServiceProvider.VerifyHash(pBytes, strAlgorithmName, pHashBytes);
         }
     }
 }

@@ -80,7 +80,7 @@ namespace ZenriLor
         {
             get
             {
-                return _pKoreanLunisolarCalendar.IsLeapMonth(_dteLunar.Year, _dteLunar.Month);
+                return _pKoreanLunisolarCalendar.IsLeapMonth(_pKoreanLunisolarCalendar.GetYear(_dteSolar), _pKoreanLunisolarCalendar.GetMonth(_dteSolar));
             }
         }
 

@@ -88,9 +88,9 @@ namespace Tests.DevExpress18Controls
         }
 
         [Fact]
-        public void XMemo_EnterStartsANewLine_SelectAllOnlyWhenAsked()
+        public void XMemo_EnterStartsANewLine_UseEnterFocusTabsOnAndTrims_SelectAllOnlyWhenAsked()
         {
-            XMemo pMemo = new XMemo { Text = "first" };
+            XMemo pMemo = new XMemo { Text = "first", UseEnterFocus = true };
             XMemo pSelectAll = new XMemo { Text = "all", UseSelectAllWhenGotFocus = true };
 
             Ui.Run(Ui.Host(pMemo, pSelectAll),
@@ -101,12 +101,14 @@ namespace Tests.DevExpress18Controls
                 }),
                 Ui.Press("Return"),
                 Ui.Type("second"),
+                Ui.Step(() => Assert.Equal(new[] { "first", "second" }, pMemo.Lines)),
+                Ui.Press("Return", "Return"),
                 Ui.Step(() =>
                 {
-                    Assert.Equal(new[] { "first", "second" }, pMemo.Lines);
-                    pSelectAll.Focus();
-                }),
-                Ui.Step(() => Assert.Equal(3, pSelectAll.SelectionLength)));
+                    Assert.True(pSelectAll.Focused);
+                    Assert.Equal("first" + Environment.NewLine + "second", pMemo.Text);
+                    Assert.Equal(3, pSelectAll.SelectionLength);
+                }));
         }
 
         [Fact]

@@ -72,6 +72,11 @@ namespace Tests.ZenriLorLibrary
 
             Assert.True(pVerifier.VerifyData(abyData, abySignature));
             Assert.False(pVerifier.VerifyData(Encoding.UTF8.GetBytes("documenT"), abySignature));
+
+            byte[] abyHash = new SHA1Managed().ComputeHash(abyData);
+            byte[] abyHashSignature = pSigner.SignHash(abyHash, "SHA1");
+            Assert.True(pVerifier.VerifyHash(abyHash, "SHA1", abyHashSignature));
+            Assert.False(pVerifier.VerifyHash(new SHA1Managed().ComputeHash(Encoding.UTF8.GetBytes("documenT")), "SHA1", abyHashSignature));
         }
 
         [Fact]

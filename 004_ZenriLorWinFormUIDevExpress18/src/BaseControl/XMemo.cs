@@ -98,7 +98,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 // Enter is added. The first Enter adds a line break, and a second Enter right
                 // after it tabs away.
                 if (pKeyEventArgs.KeyCode == Keys.Return && _bUseEnterFocus
-                    && StringExtension.YSGetRightString(this.Text, 2) == Environment.NewLine) //Text단위는 Environment.NewLine(chr(13), chr(10))
+                    && StringExtension.YSGetRightString(this.Text, Environment.NewLine.Length) == Environment.NewLine) //Text단위는 Environment.NewLine(chr(13), chr(10))
                 {
                     // The base handler still runs, so the Enter that tabs away can also add a line
                     // break. OnLostFocus then removes trailing breaks.
@@ -118,11 +118,11 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 // Enter-to-tab. For example, "abc\r\n\r\n" becomes "abc".
                 if (_bUseEnterFocus) //Enter 키로 이동작동일 경우 Memo뒤에 남제하는 Value 삭제
                 {
-                    // The loop stops once the last two characters are no longer a line break, so
+                    // The loop stops once the text no longer ends with Environment.NewLine, so
                     // text without one is left unchanged.
-                    while (StringExtension.YSGetRightString(this.Text, 2) == Environment.NewLine)
+                    while (StringExtension.YSGetRightString(this.Text, Environment.NewLine.Length) == Environment.NewLine)
                     {
-                        string strReplace = StringExtension.YSGetLeftString(this.Text, this.Text.Length - 2);
+                        string strReplace = StringExtension.YSGetLeftString(this.Text, this.Text.Length - Environment.NewLine.Length);
                         this.Text = strReplace;
                     }
                 }
