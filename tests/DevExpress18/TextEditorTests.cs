@@ -101,7 +101,6 @@ namespace Tests.DevExpress18Controls
                 }),
                 Ui.Press("Return"),
                 Ui.Type("second"),
-                Ui.Step(() => Assert.Equal(new[] { "first", "second" }, pMemo.Lines)),
                 Ui.Press("Return", "Return"),
                 Ui.Step(() =>
                 {

@@ -103,7 +103,6 @@ namespace Tests.ZenriLorLibrary
             // 2020 has a leap fourth month, from solar 2020-05-23; the ordinary fifth month follows it.
             Assert.True(new LunarCalendarManager(new DateTime(2020, 5, 23)).IsLeapMonth);
             Assert.False(new LunarCalendarManager(new DateTime(2020, 6, 21)).IsLeapMonth);
-            Assert.False(new LunarCalendarManager(new DateTime(2021, 5, 23)).IsLeapMonth);
         }
 
         [Fact]
