@@ -406,7 +406,7 @@ namespace BsConClose
 				}
 
 				//마감DB 설정로드
-				Sub마감DB설정로드();
+				if (Sub마감DB설정로드() == false) return;
 
 				//마감서버여부 확인
 				if(Fun마감서버여부() == false)
@@ -453,9 +453,9 @@ namespace BsConClose
 		/// Copies the closing database server, name, login and password from the store database
 		/// Config rows 0000000146 to 0000000149. A missing row leaves its field as it was. Each
 		/// query uses its own connection, so one failure does not skip the others. Any SqlException
-		/// marks the whole load as failed.
+		/// marks the whole load as failed, and then it returns false.
 		/// </summary>
-		private void Sub마감DB설정로드()
+		private bool Sub마감DB설정로드()
 		{
 			bool lb_504;
 
@@ -466,7 +466,7 @@ namespace BsConClose
 				                                this._txt매장DB데이터명.Text,
 				                                this._txt매장DB아이디.Text,
 				                                this._txt매장DB패스워드.Text);
-			SqlConnection connection;
+			SqlConnection connection = null;
 			try
 			{
 				connection = new SqlConnection(ls_connectionString);
@@ -482,6 +482,7 @@ namespace BsConClose
 			}
 			catch (SqlException)
 			{
+				connection.Close();
 				lb_504 = false;
 			}
 			try
@@ -499,6 +500,7 @@ namespace BsConClose
 			}
 			catch (SqlException)
 			{
+				connection.Close();
 				lb_504 = false;
 			}
 			try
@@ -516,6 +518,7 @@ namespace BsConClose
 			}
 			catch (SqlException)
 			{
+				connection.Close();
 				lb_504 = false;
 			}
 			try
@@ -533,6 +536,7 @@ namespace BsConClose
 			}
 			catch (SqlException)
 			{
+				connection.Close();
 				lb_504 = false;
 			}
 			if (lb_504 == false)
@@ -540,6 +544,7 @@ namespace BsConClose
 				MessageBox.Show("밝은매장 데이터에 연결할수 없습니다.\r\n\r\n밝은매장이 정상적으로 설치되어있는지 확인하시기 바랍니다.");
 				Application.Exit();
 			}
+			return lb_504;
 		}
 		/// <summary>
 		/// The buffer holds 255 characters, so longer values come back cut off. A missing key or
@@ -701,10 +706,10 @@ namespace BsConClose
 												this._txt매장DB패스워드.Text);
 
 			string ls_마감DB데이터명 = "";
+			SqlConnection conn = new SqlConnection(ls_connectionString);
 			
 			try
 			{
-				SqlConnection conn = new SqlConnection(ls_connectionString);
 				conn.Open();
 				SqlCommand sqlCommand1;
 				sqlCommand1 = new SqlCommand("SELECT name FROM master.dbo.sysdatabases WHERE name = @name", conn);
@@ -718,6 +723,7 @@ namespace BsConClose
 			}
 			catch(SqlException se)
 			{
+				conn.Close();
 				DisplaySQLErrors(se);
 			}
 
@@ -783,9 +789,9 @@ namespace BsConClose
 				}
 			}
 
-			// The closing server counts as this PC when it is ".", "local", this machine's name,
-			// or any of its addresses.
-			if (ServerName == "." || ServerName == "local" || ServerName == System.Environment.MachineName.ToLower() || lb_IP == true)
+			// The closing server counts as this PC when it is ".", "(local)", "local", "localhost",
+			// this machine's name, or any of its addresses.
+			if (ServerName == "." || ServerName == "(local)" || ServerName == "local" || ServerName == "localhost" || ServerName == System.Environment.MachineName.ToLower() || lb_IP == true)
 			{
 				return true;
 			}

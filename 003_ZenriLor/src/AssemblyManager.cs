@@ -60,7 +60,7 @@ namespace ZenriLor
 	//\f25 설명\f0   : 어셈블리의 경로를 돌려준다.\par
 		public static string GetAssemblyPath(Type pClassType)
 		{
-			return Path.GetDirectoryName(System.Reflection.Assembly.GetAssembly(pClassType).CodeBase);
+			return Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetAssembly(pClassType).CodeBase).LocalPath);
 		}
 
 	//\f25 메소드\f0 : ZenriLor.AssemblyManager.GetAssemblyTitle\par

@@ -127,8 +127,9 @@ namespace ZenriLor
         {
             try
             {
-                // Convert.ToDateTime parses with the current culture's format settings.
-                return Convert.ToDateTime("1900-01-01 00:00:00.0000");
+                // The invariant culture reads the year as Gregorian, whatever calendar the current
+                // culture uses.
+                return Convert.ToDateTime("1900-01-01 00:00:00.0000", CultureInfo.InvariantCulture);
             }
             catch (ExceptionManager exp)
             {

@@ -85,7 +85,7 @@ namespace ZenriLor
 
 				try
 				{
-					string strFilePath = System.IO.Path.Combine(_strFilePath, _strFileName);
+					string strFilePath = _strFileName;
 
 					pTextFileManager = new TextFileManager(TextFileManagerType.StreamWriter, strFilePath, FileMode.Append);
 					pTextFileManager.WriteLine("====================================================================================================");

@@ -17,7 +17,7 @@ namespace ZenriLor
 		{
 			StringBuilder sb = new StringBuilder();
 
-			sb.AppendLine("[생성일시] " + pExceptionManager.DateTimeCreated.ToString("yyyy/MM/dd hh:mm:ss.fff"));
+			sb.AppendLine("[생성일시] " + pExceptionManager.DateTimeCreated.ToString("yyyy/MM/dd HH:mm:ss.fff"));
 			sb.AppendLine("[네임스페이스] " + pExceptionManager.Namespace);
 			sb.AppendLine("[클래스] " + pExceptionManager.Class);
 			sb.AppendLine("[메소드] " + pExceptionManager.Method);

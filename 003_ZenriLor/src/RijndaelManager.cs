@@ -60,7 +60,10 @@ namespace ZenriLor
 		/// <returns>加密后的byte[]</returns>
 		public byte[] Encrypt(byte[] pBytes)
 		{
-			return _pRijndaelManaged.CreateEncryptor().TransformFinalBlock(pBytes, 0, pBytes.Length);
+			using (ICryptoTransform pCryptoTransform = _pRijndaelManaged.CreateEncryptor())
+			{
+				return pCryptoTransform.TransformFinalBlock(pBytes, 0, pBytes.Length);
+			}
 		}
 
 		/// <summary>
@@ -70,7 +73,10 @@ namespace ZenriLor
 		/// <returns>解密后的byte[]</returns>
 		public byte[] Decrypt(byte[] pBytes)
 		{
-			return _pRijndaelManaged.CreateDecryptor().TransformFinalBlock(pBytes, 0, pBytes.Length);
+			using (ICryptoTransform pCryptoTransform = _pRijndaelManaged.CreateDecryptor())
+			{
+				return pCryptoTransform.TransformFinalBlock(pBytes, 0, pBytes.Length);
+			}
 		}
 
 		/// <summary>
@@ -81,6 +87,8 @@ namespace ZenriLor
 		/// <returns>延长后的Key或IV</returns>
 		private string GetValidString(string pString, int nLength)
 		{
+			// 空字符串加倍后仍为空，无法延长
+			if (pString.Length == 0) throw new ArgumentException("密码或初始向量不能为空。");
 			while(pString.Length<nLength)
 			{
 				pString+=pString;

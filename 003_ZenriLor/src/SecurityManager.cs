@@ -98,16 +98,19 @@ namespace ZenriLor
 		/// <returns>转换后的数据。</returns> 
 		private static byte[] Transform(byte[] arbySource, ICryptoTransform pCryptoTransform)
 		{
-			MemoryStream ms = new MemoryStream(); 
-			CryptoStream pCryptoStream = new CryptoStream(ms, pCryptoTransform, CryptoStreamMode.Write);
-			pCryptoStream.Write(arbySource, 0, arbySource.Length);
-			pCryptoStream.FlushFinalBlock();
-			ms.Position = 0;
-			byte[] arbyResult = new byte[Convert.ToInt32(ms.Length)];
-			ms.Read(arbyResult, 0, Convert.ToInt32(arbyResult.Length));
-			ms.Close();
-			pCryptoStream.Close();
-			return arbyResult;
+			using (pCryptoTransform)
+			using (MemoryStream ms = new MemoryStream())
+			using (CryptoStream pCryptoStream = new CryptoStream(ms, pCryptoTransform, CryptoStreamMode.Write))
+			{
+				pCryptoStream.Write(arbySource, 0, arbySource.Length);
+				pCryptoStream.FlushFinalBlock();
+				ms.Position = 0;
+				byte[] arbyResult = new byte[Convert.ToInt32(ms.Length)];
+				ms.Read(arbyResult, 0, Convert.ToInt32(arbyResult.Length));
+				ms.Close();
+				pCryptoStream.Close();
+				return arbyResult;
+			}
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace ZenriLor
             }
             else
             {
-                dteResult = dteSetting.AddHours(nTimeZone);
+                dteResult = dteSetting.AddHours((nTimeZone * (-1)));
             }
 
             // Fields not set in the initializer keep their default of zero, so milliseconds are
@@ -107,7 +107,7 @@ namespace ZenriLor
             }
             else
             {
-                return dteResult.AddHours((nTimeZone * (-1)));
+                return dteResult.AddHours(nTimeZone);
             }
         }
 

@@ -100,10 +100,10 @@ namespace ZenriLor
 
             if (nWeekNumber > 1)
             {
-                // Week 1 ends on a Saturday or on January 1 itself; adding (n - 1) * 7 - 1 days
-                // lands on the Friday of week n. 2011 week 3: January 1 + 13 -> Friday January 14,
-                // inside week 3 (January 9 to 15).
-                _dteCurrent = _dteWeekEnd.AddDays(((nWeekNumber - 1) * 7) - 1);
+                // Week 1 ends on a Saturday or on January 1 itself; adding (n - 1) * 7 - 6 days
+                // lands on the Sunday of week n, which lies in the year even for the last week.
+                // 2011 week 3: January 1 + 8 -> Sunday January 9, inside week 3 (January 9 to 15).
+                _dteCurrent = _dteWeekEnd.AddDays(((nWeekNumber - 1) * 7) - 6);
                 Initialize();
             }
         }

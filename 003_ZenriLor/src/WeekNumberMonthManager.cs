@@ -104,9 +104,10 @@ namespace ZenriLor
 
             if (nWeekNumber > 1)
             {
-                // From week 1's Saturday, (n - 1) * 7 - 1 days lands on the Friday of week n: June
-                // 2011, week 3 -> June 4 + 13 = June 17.
-                _dteCurrent = _dteWeekEnd.AddDays(((nWeekNumber - 1) * 7) - 1);
+                // From week 1's Saturday, (n - 1) * 7 - 6 days lands on the Sunday of week n, which
+                // lies in the month even for the last week: June 2011, week 3 -> June 4 + 8 =
+                // June 12.
+                _dteCurrent = _dteWeekEnd.AddDays(((nWeekNumber - 1) * 7) - 6);
                 Initialize();
             }
         }

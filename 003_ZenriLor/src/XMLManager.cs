@@ -28,6 +28,12 @@ namespace ZenriLor
                 return false;
             }
 
+            // Text, CDATA and comment nodes carry their content in Value; elements have none.
+            if (pFirstXmlNode.Value != pSecondXmlNode.Value)
+            {
+                return false;
+            }
+
             // 2. 노드의 속성 개수가 다르다면 서로 다른 XML이다.
             int nFirstXmlNodeAttributesCount = (pFirstXmlNode.Attributes == null) ? 0 : pFirstXmlNode.Attributes.Count;
             // Nodes that cannot carry attributes report null Attributes. Treating that as 0 lets
@@ -41,9 +47,9 @@ namespace ZenriLor
             // 3. 노드의 속성을 비교해 다르다면 서로 다른 XML이다.
             for (int i = 0; i < nFirstXmlNodeAttributesCount; i++)
             {
-                // Attributes are matched by position and value only. The same attributes written
-                // in a different order compare as different, and attribute names are not compared.
-                if (pFirstXmlNode.Attributes[i].Value != pSecondXmlNode.Attributes[i].Value)
+                // Attributes are matched by position, name and value. The same attributes written
+                // in a different order compare as different.
+                if (pFirstXmlNode.Attributes[i].Name != pSecondXmlNode.Attributes[i].Name || pFirstXmlNode.Attributes[i].Value != pSecondXmlNode.Attributes[i].Value)
                 {
                     return false;
                 }
@@ -203,8 +209,8 @@ namespace ZenriLor
 
                 string strDirectory = Path.GetDirectoryName(strFilePath);
                 // Missing parent directories are created, so a first write to a new folder
-                // succeeds.
-                if (!Directory.Exists(strDirectory)) { Directory.CreateDirectory(strDirectory); }
+                // succeeds. A bare file name has no folder part and goes to the current folder.
+                if (strDirectory != string.Empty && !Directory.Exists(strDirectory)) { Directory.CreateDirectory(strDirectory); }
 
                 // StreamWriter overwrites an existing file and writes UTF-8.
                 w = new StreamWriter(strFilePath);

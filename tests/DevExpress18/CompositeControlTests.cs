@@ -100,6 +100,11 @@ namespace Tests.DevExpress18Controls
 
             pBusinessCode.Text = "987654";
             Assert.Equal("987-65-4", pBusinessCode.FormatText);
+            // A shorter value clears the segments it does not reach.
+            pBusinessCode.Text = "12345";
+            Assert.Equal("123-45-", pBusinessCode.FormatText);
+            pBusinessCode.Text = "12";
+            Assert.Equal("12--", pBusinessCode.FormatText);
             pBusinessCode.FormatText = "1-2";
             Assert.Equal("--", pBusinessCode.FormatText);
         }
@@ -119,7 +124,7 @@ namespace Tests.DevExpress18Controls
             pTelephone.TelephoneType = 2;
             Assert.Equal(new object[] { "미정", "010", "011", "016", "017", "018", "019" }, pAreaCode.Properties.Items);
             pTelephone.TelephoneType = 9;
-            Assert.Equal(new object[] { "(미정)" }, pAreaCode.Properties.Items);
+            Assert.Equal(new object[] { "미정" }, pAreaCode.Properties.Items);
             pTelephone.TelephoneType = 3;
             Assert.Equal(24, pAreaCode.Properties.Items.Count);
             Assert.Equal("미정", pTelephone.AreaCode);
@@ -144,6 +149,11 @@ namespace Tests.DevExpress18Controls
 
             pTelephone.Text = "02 12345678";
             Assert.Equal("02-1234-5678", pTelephone.FormatText);
+            // A shorter value clears the parts it does not reach.
+            pTelephone.Text = "0311234";
+            Assert.Equal("031-1234-", pTelephone.FormatText);
+            pTelephone.Text = "02";
+            Assert.Equal("02--", pTelephone.FormatText);
             pTelephone.Text = string.Empty;
             Assert.Equal("--", pTelephone.FormatText);
         }

@@ -93,6 +93,8 @@ namespace Tests.DevExpress18Controls
         {
             MedicineGrid pGrid = new MedicineGrid { SelectionType = SelectionType.Single };
             int nValueChanged = 0;
+            // Before a list is loaded there is no row to focus.
+            pGrid.SetValue(3);
             pGrid.AutoRefresh = true;
             pGrid.ValueChanged += (pSender, pEventArgs) => nValueChanged++;
 
@@ -119,6 +121,8 @@ namespace Tests.DevExpress18Controls
         {
             MedicineGrid pGrid = new MedicineGrid();
             int nValueChanged = 0;
+            // Before a list is loaded there is no checked row to show.
+            pGrid.ShowFirstValue();
             pGrid.AutoRefresh = true;
             pGrid.ValueChanged += (pSender, pEventArgs) => nValueChanged++;
             CheckBox pSelectAll = Private.Field<CheckBox>(pGrid, "_pCheckEdit");
@@ -153,7 +157,7 @@ namespace Tests.DevExpress18Controls
 
             int nHeight = pGrid.Height;
             pGrid.UseFilter = false;
-            Assert.Equal(nHeight - 23, pGrid.Height);
+            Assert.Equal(nHeight - 26, pGrid.Height);
             Assert.Equal(0f, Private.Field<TableLayoutPanel>(pGrid, "_tlpLayout").RowStyles[0].Height);
 
             pGrid.UseColumnSorting = true;
@@ -239,7 +243,7 @@ namespace Tests.DevExpress18Controls
             Assert.False(pListBox.InnerSearchControl.Enabled);
             int nHeight = pListBox.Height;
             pListBox.UseFilter = false;
-            Assert.Equal(nHeight - 23, pListBox.Height);
+            Assert.Equal(nHeight - 26, pListBox.Height);
         }
 
         private sealed class CategoryTree : XTree
@@ -328,6 +332,23 @@ namespace Tests.DevExpress18Controls
             pTree.ClearCheck();
             Assert.Empty(pTree.GetValues());
             Assert.Throws<ArgumentException>(() => pTree.GetName());
+
+            // With several roots, checks under each are read, and SetValues clears them all, roots too.
+            DataTable dtRoots = new DataTable();
+            dtRoots.Columns.Add("ID", typeof(int));
+            dtRoots.Columns.Add("ParentID", typeof(int));
+            dtRoots.Columns.Add("Name", typeof(string));
+            dtRoots.Rows.Add(1, 0, "Internal");
+            dtRoots.Rows.Add(2, 0, "External");
+            dtRoots.Rows.Add(21, 2, "Patch");
+            pTree.List = dtRoots;
+            pTree.SetValues(new List<int> { 1, 21 });
+            Assert.Equal(new[] { 1, 21 }, pTree.GetValues());
+            pTree.SetValues(new List<int> { 2 });
+            Assert.Equal(new[] { 2 }, pTree.GetValues());
+
+            // A tree with no nodes has no checks to clear.
+            new CategoryTree { SelectionType = SelectionType.Multiple }.SetValues(new List<int> { 1 });
         }
     }
 }

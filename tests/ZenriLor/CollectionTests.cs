@@ -102,6 +102,7 @@ namespace Tests.ZenriLorLibrary
 
             Assert.Equal("ZenriLor", AssemblyManager.GetAssemblyTitle(pAssembly));
             Assert.Equal("1.0.0.0", AssemblyManager.GetAssemblyFileVersion(pAssembly));
+            Assert.Equal(Path.GetDirectoryName(strZenriLor), AssemblyManager.GetAssemblyPath(typeof(AssemblyManager)));
         }
 
         [Fact]

@@ -107,6 +107,10 @@ namespace Tests.ZenriLorLibrary
 
             byte[] abyRC2 = new RC2Manager("password", "iv").Encrypt(new byte[] { 1, 2, 3, 4 });
             Assert.ThrowsAny<CryptographicException>(() => new RC2Manager("another", "iv").Decrypt(abyRC2));
+
+            // An empty password or initial value gives nothing to lengthen into a key or IV.
+            Assert.Throws<ArgumentException>(() => new RC2Manager(string.Empty, "iv"));
+            Assert.Throws<ArgumentException>(() => new RijndaelManager("password", string.Empty));
         }
     }
 }

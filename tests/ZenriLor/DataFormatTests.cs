@@ -89,6 +89,11 @@ namespace Tests.ZenriLorLibrary
             pOther.LoadXml("<MSG><MSG_TYPE VALUE=\"LOGOUT\"/><USER_ID VALUE=\"kim\">text</USER_ID></MSG>");
             Assert.True(XMLManager.Compare(pFirst, pSame));
             Assert.False(XMLManager.Compare(pFirst, pOther));
+            // Text content and attribute names count too.
+            pOther.LoadXml("<MSG><MSG_TYPE VALUE=\"LOGIN\"/><USER_ID VALUE=\"kim\">other</USER_ID></MSG>");
+            Assert.False(XMLManager.Compare(pFirst, pOther));
+            pOther.LoadXml("<MSG><MSG_TYPE NAME=\"LOGIN\"/><USER_ID VALUE=\"kim\">text</USER_ID></MSG>");
+            Assert.False(XMLManager.Compare(pFirst, pOther));
 
             Assert.Equal("LOGIN", XMLManager.GetText(pFirst, "MSG_TYPE", "VALUE"));
             Assert.Equal("text", XMLManager.GetText(pFirst, "USER_ID", string.Empty));
@@ -96,6 +101,10 @@ namespace Tests.ZenriLorLibrary
             string strFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "order.xml");
             XMLManager.Serialize<Order>(pOrder, strFilePath);
             Assert.Equal("약", XMLManager.Deserialize<Order>(strFilePath).Name);
+            // A bare file name is written to the current folder.
+            XMLManager.Serialize<Order>(pOrder, "order.xml");
+            Assert.Equal("약", XMLManager.Deserialize<Order>("order.xml").Name);
+            File.Delete("order.xml");
         }
 
         [Fact]

@@ -73,12 +73,20 @@ namespace Tests.ZenriLorLibrary
             WeekNumberManager pThirdWeek = new WeekNumberManager(2011, 3);
             Assert.Equal(new DateTime(2011, 1, 9), pThirdWeek.WeekStartDate);
             Assert.Equal(new DateTime(2011, 1, 15), pThirdWeek.WeekEndDate);
+            // 2012 ends on a Monday: its last week stays in 2012.
+            WeekNumberManager pLastWeek = new WeekNumberManager(2012, 53);
+            Assert.Equal(53, pLastWeek.WeekNumber);
+            Assert.Equal(new DateTime(2012, 12, 30), pLastWeek.WeekStartDate);
 
             Assert.Equal(2, new WeekNumberMonthManager(new DateTime(2011, 6, 5)).WeekNumber);
             WeekNumberMonthManager pMonthFirst = new WeekNumberMonthManager(new DateTime(2011, 6, 2));
             Assert.Equal(1, pMonthFirst.WeekNumber);
             Assert.Equal(new DateTime(2011, 6, 1), pMonthFirst.WeekStartDate);
             Assert.Equal(new DateTime(2011, 6, 12), new WeekNumberMonthManager(2011, 6, 3).WeekStartDate);
+            // June 2011 ends on a Thursday: its last week stays in June.
+            WeekNumberMonthManager pMonthLast = new WeekNumberMonthManager(2011, 6, 5);
+            Assert.Equal(new[] { 6, 5 }, new[] { pMonthLast.MonthNumber, pMonthLast.WeekNumber });
+            Assert.Equal(new DateTime(2011, 6, 26), pMonthLast.WeekStartDate);
             Assert.Equal(new DateTime(2011, 6, 30), new WeekNumberMonthManager(new DateTime(2011, 6, 30)).WeekEndDate);
         }
 

@@ -35,6 +35,11 @@ namespace Tests.ZenriLorLibrary
 
             Assert.InRange((dteKorea - new DateTime(2030, 5, 6, 18, 30, 0)).TotalSeconds, 0, 5);
             Assert.InRange((dteUtc - new DateTime(2030, 5, 6, 9, 30, 0)).TotalSeconds, 0, 5);
+
+            // West of Greenwich local time is behind UTC: 04:30 in zone -5 is 09:30 UTC.
+            SystemTimeManager.SetSystemTime(-5, new DateTime(2030, 5, 6, 4, 30, 0));
+            Assert.InRange((SystemTimeManager.GetSystemTime(0) - new DateTime(2030, 5, 6, 9, 30, 0)).TotalSeconds, 0, 5);
+            Assert.InRange((SystemTimeManager.GetSystemTime(-5) - new DateTime(2030, 5, 6, 4, 30, 0)).TotalSeconds, 0, 5);
             // The machine's own clock is left alone.
             Assert.InRange((DateTime.UtcNow - dteMachine).TotalSeconds, 0, 60);
         }

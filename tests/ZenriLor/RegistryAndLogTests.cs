@@ -48,7 +48,8 @@ namespace Tests.ZenriLorLibrary
         [Fact]
         public void FileLogManager_WritesTheExceptionToTheConfiguredFile()
         {
-            // LogFilePath, LogFileType (Day) and LogFileNamePrefix come from the test assembly's App.config.
+            // LogFilePath (relative to the working folder), LogFileType (Day) and LogFileNamePrefix come
+            // from the test assembly's App.config.
             Directory.CreateDirectory(FileLogManager.FilePath);
             FileLogManager pFileLogManager = new FileLogManager();
             Assert.Equal(LogFileType.Day, FileLogManager.LogFileType);

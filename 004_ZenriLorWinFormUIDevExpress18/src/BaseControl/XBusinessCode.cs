@@ -372,19 +372,22 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 }
 
                 // A value of up to three characters goes entirely into the first segment. The
-                // other segments are not assigned here.
+                // other segments are cleared.
                 if (value.Length < 4)
                 {
                     _teGroup1.Text = value.Trim();
+                    _teGroup2.Text = string.Empty;
+                    _teGroup3.Text = string.Empty;
                     return;
                 }
 
                 // With four or five characters, the first three go to the first segment and the
-                // remaining one or two go to the second. The third segment is not assigned.
+                // remaining one or two go to the second. The third segment is cleared.
                 if (value.Length < 6)
                 {
                     _teGroup1.Text = value.YSGetLeftString(3).Trim();
                     _teGroup2.Text = value.YSGetMiddleString(3, value.Length - 3).Trim();
+                    _teGroup3.Text = string.Empty;
                     return;
                 }
 

@@ -167,15 +167,15 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 {
                     _tlpLayout.RowStyles[0].Height = 0F;
                     _tlpLayout.RowStyles[1].Height = 0F;
-                    // 23 is the 21-pixel filter row plus the 2-pixel gap row, so the list area
+                    // 26 is the 21-pixel filter row plus the 5-pixel gap row, so the list area
                     // keeps its height when the filter is hidden or shown.
-                    Size = new Size(Width, Height - 23);
+                    Size = new Size(Width, Height - 26);
                 }
                 else
                 {
                     _tlpLayout.RowStyles[0].Height = 21F;
-                    _tlpLayout.RowStyles[1].Height = 2F;
-                    Size = new Size(Width, Height + 23);
+                    _tlpLayout.RowStyles[1].Height = 5F;
+                    Size = new Size(Width, Height + 26);
                 }
             }
         }
@@ -429,6 +429,8 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
         {
             if (_pSelectionType == ZenriLor.WinForm.UI.DevExpress18.SelectionType.Multiple) return;
 
+            if (!HasValues) return;
+
             // The check column is cleared first, so no leftover checks remain behind a single
             // value.
             SetChecked(false);
@@ -590,6 +592,8 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                     break;
 
                 case ZenriLor.WinForm.UI.DevExpress18.SelectionType.Multiple:
+
+                    if (!HasValues) return;
 
                     // This scrolls to the first checked row in view order, which need not be the
                     // topmost displayed row when the grid is sorted.

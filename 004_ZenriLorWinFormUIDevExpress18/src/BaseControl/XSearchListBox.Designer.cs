@@ -98,14 +98,14 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
 					_tlpLayout.RowStyles[0].Height = 0;
 					_tlpLayout.RowStyles[1].Height = 0;
 
-					Size = new Size(Width, Height - 23);
+					Size = new Size(Width, Height - 26);
 				}
 				else
 				{
 					_tlpLayout.RowStyles[0].Height = 21;
-					_tlpLayout.RowStyles[1].Height = 2;
+					_tlpLayout.RowStyles[1].Height = 5;
 
-					Size = new Size(Width, Height + 23);
+					Size = new Size(Width, Height + 26);
 				}
 			}
 		}

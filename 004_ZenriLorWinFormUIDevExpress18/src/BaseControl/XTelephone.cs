@@ -115,11 +115,14 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 else if (value.Length < 4)
                 {
                     _cbeAreaCode.Text = value.Trim();
+                    _teOfficeCode.Text = string.Empty;
+                    _teSubscriberCode.Text = string.Empty;
                 }
                 else if (value.Length < 8)
                 {
                     _cbeAreaCode.Text = value.YSGetLeftString(3).Trim();
                     _teOfficeCode.Text = value.YSGetMiddleString(3, value.Length - 3).Trim();
+                    _teSubscriberCode.Text = string.Empty;
                 }
                 else
                 {
@@ -182,7 +185,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             {
                 // The field starts at -1, so assigning -1 returns here and leaves the list empty.
                 // Any other undefined value reaches the default branch and fills it with the
-                // single "(미정)" entry.
+                // single "미정" entry.
                 if(_nTelephoneType == value) return;
                 _nTelephoneType = value;
 
@@ -249,7 +252,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                         _cbeAreaCode.Properties.Items.Add("070");
                         break;
                     default:
-                        _cbeAreaCode.Properties.Items.Add("(미정)");
+                        _cbeAreaCode.Properties.Items.Add("미정");
                         break;
 
                 }

@@ -254,9 +254,12 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             List<TField> pValues = new List<TField>();
             if (!this.HasValues) { return pValues; }
 
-            // The walk starts at the first root node and goes depth-first, so each parent comes
+            // The walk goes through the root nodes in order, each depth-first, so each parent comes
             // before its children.
-            SetValueList<TField>(_pTreeList.Nodes[0], pValues, strField);
+            for (int i = 0; i < _pTreeList.Nodes.Count; i++)
+            {
+                SetValueList<TField>(_pTreeList.Nodes[i], pValues, strField);
+            }
 
             return pValues;
         }
@@ -275,7 +278,15 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
         }
         #endregion
 
-        public void ClearCheck() { SetChecked(_pTreeList.Nodes[0], false); }
+        public void ClearCheck()
+        {
+            // SetChecked leaves the node passed in alone, so each root is unchecked here.
+            for (int i = 0; i < _pTreeList.Nodes.Count; i++)
+            {
+                _pTreeList.Nodes[i].Checked = false;
+                SetChecked(_pTreeList.Nodes[i], false);
+            }
+        }
 
         public void SynchronizeDataSource()
         {
