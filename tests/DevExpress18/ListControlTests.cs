@@ -334,10 +334,7 @@ namespace Tests.DevExpress18Controls
             Assert.Throws<ArgumentException>(() => pTree.GetName());
 
             // With several roots, checks under each are read, and SetValues clears them all, roots too.
-            DataTable dtRoots = new DataTable();
-            dtRoots.Columns.Add("ID", typeof(int));
-            dtRoots.Columns.Add("ParentID", typeof(int));
-            dtRoots.Columns.Add("Name", typeof(string));
+            DataTable dtRoots = pTree.List.Clone();
             dtRoots.Rows.Add(1, 0, "Internal");
             dtRoots.Rows.Add(2, 0, "External");
             dtRoots.Rows.Add(21, 2, "Patch");
