@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the 001_MiraFen example (see README.md): builds, starts the licence service stand-in (which
+# Starts the MiraFen example (see README.md): builds, starts the licence service stand-in (which
 # refuses every request) and opens frmAuth with sample values on the display ($DISPLAY, or Xvfb
 # when there is none). The stand-in stops when the dialog closes.
 set -e

@@ -5,7 +5,7 @@ using MiraFen;
 namespace MiraFenExample
 {
     /// <summary>
-    /// 001_MiraFen 예제 - 다른 프로그램이 하듯이 샘플 인수로 인증 대화 상자를 연다.
+    /// MiraFen 예제 - 다른 프로그램이 하듯이 샘플 인수로 인증 대화 상자를 연다.
     /// </summary>
     static class Program
     {
