@@ -1,21 +1,21 @@
 #!/bin/bash
-# Starts 002_BsConClose as its user runs it (see README.md): builds, starts the SQL Server stand-in
-# with the store database (002_BsConClose/GalvoNoPlus.sql), lays the closing data files and the
+# Starts BsConClose as its user runs it (see README.md): builds, starts the SQL Server stand-in
+# with the store database (BsConClose/GalvoNoPlus.sql), lays the closing data files and the
 # INI in run/bsconclose (the INI under the exact name the program opens), and runs the program on
 # the display ($DISPLAY, or Xvfb when there is none). The stand-in stops when the program exits.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_BsConClose/BsConClose.csproj
+dotnet build BsConClose/BsConClose.csproj
 dotnet build stubs/SqlServer/SqlServerStandIn.csproj
 
 RUN=run/bsconclose
 rm -rf "$RUN"
 mkdir -p "$RUN"
-cp 002_BsConClose/BSCLOSE.MDF 002_BsConClose/BSCLOSE_log.ldf "$RUN/"
+cp BsConClose/BSCLOSE.MDF BsConClose/BSCLOSE_log.ldf "$RUN/"
 INI="$RUN/C:\\GalvoNoPlus\\BSConfig.INI"
-sed "s|^데이터_마감실제경로=.*|데이터_마감실제경로=$PWD/$RUN/BSCLOSE.MDF\r|" 002_BsConClose/BSConfig.INI > "$INI"
+sed "s|^데이터_마감실제경로=.*|데이터_마감실제경로=$PWD/$RUN/BSCLOSE.MDF\r|" BsConClose/BSConfig.INI > "$INI"
 
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed 002_BsConClose/GalvoNoPlus.sql > "$RUN/sqlserver.log" 2>&1 &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed BsConClose/GalvoNoPlus.sql > "$RUN/sqlserver.log" 2>&1 &
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 for i in $(seq 100); do
@@ -25,7 +25,7 @@ done
 
 cd "$RUN"
 if [ -n "$DISPLAY" ]; then
-    mono ../../002_BsConClose/bin/Debug/net48/BsConClose.exe
+    mono ../../BsConClose/bin/Debug/net48/BsConClose.exe
 else
-    xvfb-run -a mono ../../002_BsConClose/bin/Debug/net48/BsConClose.exe
+    xvfb-run -a mono ../../BsConClose/bin/Debug/net48/BsConClose.exe
 fi

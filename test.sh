@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 dotnet build ZenriLor.sln
 
 RUN=$(mktemp -d)
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed tests/data/seed.sql --seed 002_BsConClose/GalvoNoPlus.sql > "$RUN/sqlserver.log" 2>&1 &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll --data "$RUN/sql" --seed tests/data/seed.sql --seed BsConClose/GalvoNoPlus.sql > "$RUN/sqlserver.log" 2>&1 &
 SERVERS=$!
 dotnet stubs/LicenceServer/bin/Debug/net10.0/LicenceServerStandIn.dll > "$RUN/licence.log" 2>&1 &
 SERVERS="$SERVERS $!"

@@ -11,7 +11,7 @@ namespace Tests.BsConCloseProgram
 {
     /// <summary>
     /// frmBsConClose against the SQL Server stand-in, which test.sh seeds with
-    /// 002_BsConClose/GalvoNoPlus.sql. Each test works in its own folder, where the INI lies under
+    /// BsConClose/GalvoNoPlus.sql. Each test works in its own folder, where the INI lies under
     /// the exact name the form opens, beside a copy of the closing data files.
     /// </summary>
     public class BsConCloseTests : IDisposable
