@@ -49,7 +49,7 @@ namespace BsConClose
 		private System.Windows.Forms.Label _lbl마감서버명;
 		private System.Windows.Forms.Label _lbl매장서버명;
 		private System.Windows.Forms.TextBox _txt마감DB로그파일;
-		private System.Windows.Forms.Label label6;
+		private System.Windows.Forms.Label _lbl로그파일;
 		private System.Windows.Forms.Button _btn종료하기;
 		
 		public frmBsConClose()
@@ -87,7 +87,7 @@ namespace BsConClose
 			this._lbl마감서버명 = new System.Windows.Forms.Label();
 			this._lbl매장서버명 = new System.Windows.Forms.Label();
 			this._txt마감DB로그파일 = new System.Windows.Forms.TextBox();
-			this.label6 = new System.Windows.Forms.Label();
+			this._lbl로그파일 = new System.Windows.Forms.Label();
 			this._btn종료하기 = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
@@ -312,15 +312,15 @@ namespace BsConClose
 			this._txt마감DB로그파일.Size = new System.Drawing.Size(298, 21);
 			this._txt마감DB로그파일.TabIndex = 4;
 			// 
-			// label6
+			// _lbl로그파일
 			// 
-			this.label6.AutoSize = true;
-			this.label6.ForeColor = System.Drawing.Color.Blue;
-			this.label6.Location = new System.Drawing.Point(12, 89);
-			this.label6.Name = "label6";
-			this.label6.Size = new System.Drawing.Size(97, 12);
-			this.label6.TabIndex = 3;
-			this.label6.Text = "마감DB 로그파일";
+			this._lbl로그파일.AutoSize = true;
+			this._lbl로그파일.ForeColor = System.Drawing.Color.Blue;
+			this._lbl로그파일.Location = new System.Drawing.Point(12, 89);
+			this._lbl로그파일.Name = "_lbl로그파일";
+			this._lbl로그파일.Size = new System.Drawing.Size(97, 12);
+			this._lbl로그파일.TabIndex = 3;
+			this._lbl로그파일.Text = "마감DB 로그파일";
 			// 
 			// _btn종료하기
 			// 
@@ -341,7 +341,7 @@ namespace BsConClose
 			this.Controls.Add(this._btn종료하기);
 			this.Controls.Add(this._btn해제하기);
 			this.Controls.Add(this._btn연결하기);
-			this.Controls.Add(this.label6);
+			this.Controls.Add(this._lbl로그파일);
 			this.Controls.Add(this._txt마감DB로그파일);
 			this.Controls.Add(this._lbl실제경로);
 			this.Controls.Add(this._txt마감DB실제경로);
@@ -378,9 +378,9 @@ namespace BsConClose
 		private void frmBsConClose_Load(object sender, System.EventArgs e)
 		{
 			// All settings come from this one fixed INI path. A missing file stops the program.
-			string CurrentDir = "C:\\GalvoNoPlus\\BSConfig.INI";
+			string IniPath = "C:\\GalvoNoPlus\\BSConfig.INI";
 
-			if(File.Exists(CurrentDir) == false)
+			if(File.Exists(IniPath) == false)
 			{
 				MessageBox.Show("밝은매장 환경설정 파일을 읽어올수 없습니다.\r\n\r\n밝은매장이 정상적으로 설치되어있는지 확인하시기 바랍니다.");
 				Application.Exit();
@@ -388,13 +388,13 @@ namespace BsConClose
 			else
 			{
 				//데이터 SQL Server DB로그인 정보
-				this._txt매장DB서버명.Text = GetIniValue("DATA", "데이터_SQLServer", CurrentDir);
-				this._txt매장DB데이터명.Text = GetIniValue("DATA", "데이터_SQLDataName", CurrentDir);
-				this._txt매장DB아이디.Text = GetIniValue("DATA", "데이터_SQLID", CurrentDir);
-				this._txt매장DB패스워드.Text = GetIniValue("DATA", "데이터_SQLPass", CurrentDir);
+				this._txt매장DB서버명.Text = GetIniValue("DATA", "데이터_SQLServer", IniPath);
+				this._txt매장DB데이터명.Text = GetIniValue("DATA", "데이터_SQLDataName", IniPath);
+				this._txt매장DB아이디.Text = GetIniValue("DATA", "데이터_SQLID", IniPath);
+				this._txt매장DB패스워드.Text = GetIniValue("DATA", "데이터_SQLPass", IniPath);
 
 				//마감DB 실제경로
-				this._txt마감DB실제경로.Text = GetIniValue("DATA", "데이터_마감실제경로", CurrentDir);
+				this._txt마감DB실제경로.Text = GetIniValue("DATA", "데이터_마감실제경로", IniPath);
 
 				//마감DB 로그파일
 				if(this._txt마감DB실제경로.Text.Length > 3)
@@ -422,10 +422,9 @@ namespace BsConClose
 
 		private void _btn실제경로_Click(object sender, System.EventArgs e)
 		{
-			string CurrentDir = "C:\\GalvoNoPlus\\BSConfig.INI";
+			string IniPath = "C:\\GalvoNoPlus\\BSConfig.INI";
 
-			string ls_FileName = "" ;
-			ls_FileName = GetOpenFileName("mdf","MS-SQL File (*.mdf)|*.mdf","BSCLOSE.MDF");
+			string ls_FileName = GetOpenFileName("mdf","MS-SQL File (*.mdf)|*.mdf","BSCLOSE.MDF");
 
 			if(ls_FileName != "")
 			{
@@ -445,7 +444,7 @@ namespace BsConClose
 				}
 
 				//마감DB 실제경로 저장
-				SetIniValue("DATA", "데이터_마감실제경로", this._txt마감DB실제경로.Text.Trim(), CurrentDir);
+				SetIniValue("DATA", "데이터_마감실제경로", this._txt마감DB실제경로.Text.Trim(), IniPath);
 			}
 		}
 
@@ -457,9 +456,9 @@ namespace BsConClose
 		/// </summary>
 		private bool Sub마감DB설정로드()
 		{
-			bool lb_504;
+			bool lb_로드성공;
 
-			lb_504 = true;
+			lb_로드성공 = true;
 			string ls_connectionString;
 			ls_connectionString = string.Format("data source={0};initial catalog={1};uid={2};pwd={3}",
 				                                this._txt매장DB서버명.Text,
@@ -483,7 +482,7 @@ namespace BsConClose
 			catch (SqlException)
 			{
 				connection.Close();
-				lb_504 = false;
+				lb_로드성공 = false;
 			}
 			try
 			{
@@ -501,7 +500,7 @@ namespace BsConClose
 			catch (SqlException)
 			{
 				connection.Close();
-				lb_504 = false;
+				lb_로드성공 = false;
 			}
 			try
 			{
@@ -519,7 +518,7 @@ namespace BsConClose
 			catch (SqlException)
 			{
 				connection.Close();
-				lb_504 = false;
+				lb_로드성공 = false;
 			}
 			try
 			{
@@ -537,14 +536,14 @@ namespace BsConClose
 			catch (SqlException)
 			{
 				connection.Close();
-				lb_504 = false;
+				lb_로드성공 = false;
 			}
-			if (lb_504 == false)
+			if (lb_로드성공 == false)
 			{
 				MessageBox.Show("밝은매장 데이터에 연결할수 없습니다.\r\n\r\n밝은매장이 정상적으로 설치되어있는지 확인하시기 바랍니다.");
 				Application.Exit();
 			}
-			return lb_504;
+			return lb_로드성공;
 		}
 		/// <summary>
 		/// The buffer holds 255 characters, so longer values come back cut off. A missing key or
@@ -555,13 +554,13 @@ namespace BsConClose
 			// The retVal StringBuilder object is used to retrieve values from Windows .ini file
 			StringBuilder retVal = new StringBuilder(255);
 			// GetPrivateProfileString retrieves values from an .ini file
-			int i = GetPrivateProfileString(Section, Key, "", retVal, 255, iniPath);
+			GetPrivateProfileString(Section, Key, "", retVal, 255, iniPath);
 			return retVal.ToString();
 		}
 		private void SetIniValue(string Section, string Key, string Value, string iniPath)
 		{
 			// WritePrivateProfileString writes strings to an .ini file
-			long x = WritePrivateProfileString(Section, Key, Value, iniPath);
+			WritePrivateProfileString(Section, Key, Value, iniPath);
 		}
 		/// <summary>
 		/// Returns an empty string when the dialog is cancelled. The dialog starts in the program
