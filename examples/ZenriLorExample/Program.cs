@@ -4,7 +4,7 @@ using ZenriLor;
 namespace ZenriLorExample
 {
     /// <summary>
-    /// 003_ZenriLor 예제 - 라이브러리의 클래스 몇 가지를 만들어 결과를 출력한다.
+    /// ZenriLor 예제 - 라이브러리의 클래스 몇 가지를 만들어 결과를 출력한다.
     /// </summary>
     static class Program
     {
