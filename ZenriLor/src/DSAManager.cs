@@ -154,11 +154,11 @@ namespace ZenriLor
         /// </summary>
         /// <param name="pBytes">要校验的HASH</param>
         /// <param name="strAlgorithmName">HASH算法定义字符串</param>
-        /// <param name="pHashBytes">签名</param>
+        /// <param name="pSignatureBytes">签名</param>
         /// <returns>校验成功、失败</returns>
-        public bool VerifyHash(byte[] pBytes, string strAlgorithmName, byte[] pHashBytes)
+        public bool VerifyHash(byte[] pBytes, string strAlgorithmName, byte[] pSignatureBytes)
         {
-            return _pDSACryptoServiceProvider.VerifyHash(pBytes, strAlgorithmName, pHashBytes);
+            return _pDSACryptoServiceProvider.VerifyHash(pBytes, strAlgorithmName, pSignatureBytes);
         }
     }
 }

@@ -68,18 +68,18 @@ namespace ZenriLor
                 return;
             }
 
-            int t_index, c;
+            int nTargetIndex, nCompareResult;
 
             DataRowCollection pTargetDataRowCollection = dtTarget.Rows;
             DataRow pDataRow;
 
-            // t_index is where the search for the next row begins. This assumes dtTarget is
+            // nTargetIndex is where the search for the next row begins. This assumes dtTarget is
             // already ordered the same way pCompareDataDelegate compares.
-            t_index = 0;
+            nTargetIndex = 0;
 
             for (int i = 0; i < pDataRows.Length; i++)
             {
-                if (t_index > pTargetDataRowCollection.Count - 1)
+                if (nTargetIndex > pTargetDataRowCollection.Count - 1)
                 {
                     // 타겟의 끝에 도달한 상황
                     pDataRow = dtTarget.NewRow();
@@ -90,17 +90,17 @@ namespace ZenriLor
                         pDataRow[j] = pDataRows[i][j];
                     }
                     dtTarget.Rows.Add(pDataRow);
-                    t_index++;
+                    nTargetIndex++;
                     continue;
                 }
 
-                for (int j = t_index; j < pTargetDataRowCollection.Count; j++)
+                for (int j = nTargetIndex; j < pTargetDataRowCollection.Count; j++)
                 {
 
-                    c = pCompareDataDelegate(pDataRows[i], pTargetDataRowCollection[j]);
+                    nCompareResult = pCompareDataDelegate(pDataRows[i], pTargetDataRowCollection[j]);
                     // A negative result inserts the row before target row j. The next search
                     // starts just after the inserted row.
-                    if (c < 0)
+                    if (nCompareResult < 0)
                     {
                         // 원본 이동대상 <  타겟 비교대상
                         pDataRow = dtTarget.NewRow();
@@ -109,16 +109,16 @@ namespace ZenriLor
                             pDataRow[k] = pDataRows[i][k];
                         }
                         dtTarget.Rows.InsertAt(pDataRow, j);
-                        t_index = j + 1;
+                        nTargetIndex = j + 1;
                         break;
                     }
 
                     // On an equal result no copy is added, yet the row is still removed from the
                     // source below, so a duplicate disappears from both sides.
-                    if (c == 0)
+                    if (nCompareResult == 0)
                     {
                         // 원본 이동대상 = 타겟 비교대상
-                        t_index = j + 1;
+                        nTargetIndex = j + 1;
                         break;
                     }
 
@@ -133,7 +133,7 @@ namespace ZenriLor
                         dtTarget.Rows.Add(pDataRow);
                         // Count already includes the row just appended. Every later row therefore
                         // takes the end-of-target branch and is appended in sorted order.
-                        t_index = pTargetDataRowCollection.Count;
+                        nTargetIndex = pTargetDataRowCollection.Count;
                         break;
                     }
                 }                

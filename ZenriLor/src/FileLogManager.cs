@@ -85,9 +85,7 @@ namespace ZenriLor
 
 				try
 				{
-					string strFilePath = _strFileName;
-
-					pTextFileManager = new TextFileManager(TextFileManagerType.StreamWriter, strFilePath, FileMode.Append);
+					pTextFileManager = new TextFileManager(TextFileManagerType.StreamWriter, _strFileName, FileMode.Append);
 					pTextFileManager.WriteLine("====================================================================================================");
 					pTextFileManager.WriteLine();
 					pTextFileManager.WriteLine(_pLogMessageManager.GetLogMessage(pExceptionManager));

@@ -92,8 +92,7 @@ namespace ZenriLor
             else
             {
                 // 매칭되는 목록이 없다면 새로 생성해준다.
-                var pValueListForKey = new List<TValue>() { pValue };
-                _pSortedDictionary.Add(pKey, pValueListForKey);
+                _pSortedDictionary.Add(pKey, new List<TValue>() { pValue });
             }
         }
     }

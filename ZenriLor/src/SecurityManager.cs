@@ -53,11 +53,11 @@ namespace ZenriLor
 		/// <returns>解密后的数据。</returns> 
 		public static byte[] Decrypt(byte[] arbySource, string strPassword)
 		{
-			TripleDESCryptoServiceProvider pDes = new TripleDESCryptoServiceProvider();
+			TripleDESCryptoServiceProvider pDES = new TripleDESCryptoServiceProvider();
 			MD5CryptoServiceProvider pMD5 = new MD5CryptoServiceProvider();
 			byte[] arbyPassword = pMD5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(strPassword));
 			byte[] arbyInit = pMD5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(strPassword));
-			return Transform(arbySource, pDes.CreateDecryptor(arbyPassword, arbyInit));
+			return Transform(arbySource, pDES.CreateDecryptor(arbyPassword, arbyInit));
 		}
 
 		/// <summary> 
@@ -68,8 +68,7 @@ namespace ZenriLor
 		/// <returns>解密后的字符串。</returns> 
 		public static string Decrypt(string strSource, string strPassword)
 		{
-			byte[] arbyTemp1 = Decrypt(Convert.FromBase64String(strSource), strPassword);
-			return System.Text.Encoding.UTF8.GetString(arbyTemp1);
+			return System.Text.Encoding.UTF8.GetString(Decrypt(Convert.FromBase64String(strSource), strPassword));
 		}
 
 		/// <summary> 
@@ -106,7 +105,7 @@ namespace ZenriLor
 				pCryptoStream.FlushFinalBlock();
 				ms.Position = 0;
 				byte[] arbyResult = new byte[Convert.ToInt32(ms.Length)];
-				ms.Read(arbyResult, 0, Convert.ToInt32(arbyResult.Length));
+				ms.Read(arbyResult, 0, arbyResult.Length);
 				ms.Close();
 				pCryptoStream.Close();
 				return arbyResult;

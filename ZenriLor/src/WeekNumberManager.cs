@@ -115,44 +115,44 @@ namespace ZenriLor
         private void Initialize()
         {
             int nCurrentNumber = 0;
-            int nTemp = _dteCurrent.DayOfYear;
+            int nDayOfYear = _dteCurrent.DayOfYear;
 
             // Each case steps back to the Sunday of the week. nCurrentNumber is that Sunday's day
             // of the year, zero or less when the Sunday falls in the previous year.
             switch (_dteCurrent.DayOfWeek)
             {
                 case DayOfWeek.Sunday:
-                    nCurrentNumber = nTemp;
+                    nCurrentNumber = nDayOfYear;
                     _dteWeekStart = _dteCurrent;
                     _dteWeekEnd = _dteCurrent.AddDays(6);
                     break;
                 case DayOfWeek.Monday:
-                    nCurrentNumber = nTemp - 1;
+                    nCurrentNumber = nDayOfYear - 1;
                     _dteWeekStart = _dteCurrent.AddDays(-1);
                     _dteWeekEnd = _dteCurrent.AddDays(5);
                     break;
                 case DayOfWeek.Tuesday:
-                    nCurrentNumber = nTemp - 2;
+                    nCurrentNumber = nDayOfYear - 2;
                     _dteWeekStart = _dteCurrent.AddDays(-2);
                     _dteWeekEnd = _dteCurrent.AddDays(4);
                     break;
                 case DayOfWeek.Wednesday:
-                    nCurrentNumber = nTemp - 3;
+                    nCurrentNumber = nDayOfYear - 3;
                     _dteWeekStart = _dteCurrent.AddDays(-3);
                     _dteWeekEnd = _dteCurrent.AddDays(3);
                     break;
                 case DayOfWeek.Thursday:
-                    nCurrentNumber = nTemp - 4;
+                    nCurrentNumber = nDayOfYear - 4;
                     _dteWeekStart = _dteCurrent.AddDays(-4);
                     _dteWeekEnd = _dteCurrent.AddDays(2);
                     break;
                 case DayOfWeek.Friday:
-                    nCurrentNumber = nTemp - 5;
+                    nCurrentNumber = nDayOfYear - 5;
                     _dteWeekStart = _dteCurrent.AddDays(-5);
                     _dteWeekEnd = _dteCurrent.AddDays(1);
                     break;
                 case DayOfWeek.Saturday:
-                    nCurrentNumber = nTemp - 6;
+                    nCurrentNumber = nDayOfYear - 6;
                     _dteWeekStart = _dteCurrent.AddDays(-6);
                     _dteWeekEnd = _dteCurrent;
                     break;

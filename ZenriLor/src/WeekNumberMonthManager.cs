@@ -120,43 +120,43 @@ namespace ZenriLor
         {
             // Day of the month instead of day of the year, so nCurrentNumber is the Sunday's day
             // in the month, zero or less when it lies in the previous month.
-            int nCurrent = _dteCurrent.Day;
+            int nDayOfMonth = _dteCurrent.Day;
             int nCurrentNumber = 0;
 
             switch (_dteCurrent.DayOfWeek)
             {
                 case DayOfWeek.Sunday:
-                    nCurrentNumber = nCurrent;
+                    nCurrentNumber = nDayOfMonth;
                     _dteWeekStart = _dteCurrent;
                     _dteWeekEnd = _dteCurrent.AddDays(6);
                     break;
                 case DayOfWeek.Monday:
-                    nCurrentNumber = nCurrent - 1;
+                    nCurrentNumber = nDayOfMonth - 1;
                     _dteWeekStart = _dteCurrent.AddDays(-1);
                     _dteWeekEnd = _dteCurrent.AddDays(5);
                     break;
                 case DayOfWeek.Tuesday:
-                    nCurrentNumber = nCurrent - 2;
+                    nCurrentNumber = nDayOfMonth - 2;
                     _dteWeekStart = _dteCurrent.AddDays(-2);
                     _dteWeekEnd = _dteCurrent.AddDays(4);
                     break;
                 case DayOfWeek.Wednesday:
-                    nCurrentNumber = nCurrent - 3;
+                    nCurrentNumber = nDayOfMonth - 3;
                     _dteWeekStart = _dteCurrent.AddDays(-3);
                     _dteWeekEnd = _dteCurrent.AddDays(3);
                     break;
                 case DayOfWeek.Thursday:
-                    nCurrentNumber = nCurrent - 4;
+                    nCurrentNumber = nDayOfMonth - 4;
                     _dteWeekStart = _dteCurrent.AddDays(-4);
                     _dteWeekEnd = _dteCurrent.AddDays(2);
                     break;
                 case DayOfWeek.Friday:
-                    nCurrentNumber = nCurrent - 5;
+                    nCurrentNumber = nDayOfMonth - 5;
                     _dteWeekStart = _dteCurrent.AddDays(-5);
                     _dteWeekEnd = _dteCurrent.AddDays(1);
                     break;
                 case DayOfWeek.Saturday:
-                    nCurrentNumber = nCurrent - 6;
+                    nCurrentNumber = nDayOfMonth - 6;
                     _dteWeekStart = _dteCurrent.AddDays(-6);
                     _dteWeekEnd = _dteCurrent;
                     break;
