@@ -11,7 +11,7 @@ using ZenriLor.WinForm.UI.DevExpress18.BaseControl;
 namespace DevExpressExample
 {
     /// <summary>
-    /// 004_ZenriLorWinFormUIDevExpress18 예제 - 컨트롤마다 샘플 값을 넣어 한 폼에 보여준다.
+    /// ZenriLor.WinForm.UI.DevExpress18 예제 - 컨트롤마다 샘플 값을 넣어 한 폼에 보여준다.
     /// </summary>
     static class Program
     {
