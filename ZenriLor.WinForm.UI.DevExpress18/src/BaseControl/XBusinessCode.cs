@@ -193,7 +193,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 if (pKeyPressEventArgs.KeyChar < '0' || pKeyPressEventArgs.KeyChar > '9')
                 {
                     pKeyPressEventArgs.Handled = true;
-                };
+                }
             }
         }
 
@@ -202,7 +202,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
         /*************************************************************************************************
         * 해  설 : 리소스 해제.
         *           Dispose(true);와 GC.SuppressFinalize(this);가 호출됨.
-        *   매개비   요
+        *   매개변수 :
         *       disposing : 관리 관련 해제(사용자의 호출 등) true, 가베지 컬렉터에 의한 해제 : false.
         *   반 환 값 : 없음.
         *************************************************************************************************/

@@ -210,12 +210,12 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             {
                 switch (nMaskType)
                 {
-                    case 1: //Rmoney
+                    case (int)FloatNumberMasks.Dinamic: //Rmoney
                         this.Properties.Mask.EditMask = "n0";
                         this.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
                         this.Properties.Mask.UseMaskAsDisplayFormat = true;
                         break;
-                    case 2: //IntegerNumber
+                    case (int)FloatNumberMasks.DynamicInteger: //IntegerNumber
                         // This pattern has no group separators. For example, 1234 is shown as
                         // "1234", not "1,234".
                         this.Properties.Mask.EditMask = "#########0";

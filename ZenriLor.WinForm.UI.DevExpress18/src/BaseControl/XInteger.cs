@@ -187,12 +187,12 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             {
                 switch (nMaskType)
                 {
-                    case 1: //Rmoney
+                    case (int)FloatNumberMasks.Dinamic: //Rmoney
                         this.Properties.Mask.EditMask = "n0";
                         this.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
                         this.Properties.Mask.UseMaskAsDisplayFormat = true;
                         break;
-                    case 2: //IntegerNumber
+                    case (int)FloatNumberMasks.DynamicInteger: //IntegerNumber
                         // Ten digit places with no separators. For example, 1234567 is shown as
                         // "1234567".
                         this.Properties.Mask.EditMask = "#########0";

@@ -122,8 +122,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                     // text without one is left unchanged.
                     while (StringExtension.YSGetRightString(this.Text, Environment.NewLine.Length) == Environment.NewLine)
                     {
-                        string strReplace = StringExtension.YSGetLeftString(this.Text, this.Text.Length - Environment.NewLine.Length);
-                        this.Text = strReplace;
+                        this.Text = StringExtension.YSGetLeftString(this.Text, this.Text.Length - Environment.NewLine.Length);
                     }
                 }
 

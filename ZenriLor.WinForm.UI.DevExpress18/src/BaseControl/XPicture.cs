@@ -166,7 +166,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             {
                 this.EditValue = byBuffers;
                 _byImageBuffers = byBuffers;
-                _lFileSize = Convert.ToInt64(byBuffers.Length);
+                _lFileSize = byBuffers.Length;
             }
             catch
             {

@@ -38,7 +38,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
         protected SelectionType               _pSelectionType = SelectionType.Multiple;
         protected bool                        _bStartDrag             ;
         protected bool                        _bUseDragDrop           ;
-        private   bool                        _bInitialized_XGrid     ;
+        private   bool                        _bInitialized_XSearchGrid;
         private   System.ComponentModel.IContainer components     = null;
         protected System.Windows.Forms.TableLayoutPanel _tlpLayout;
         protected System.Windows.Forms.TableLayoutPanel _tlpControl;
@@ -672,7 +672,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             // The guard stops a second call from adding the check column again or subscribing the
             // handlers twice. This runs from the constructor, so an override runs before the
             // derived constructor body.
-            if (!_bInitialized_XGrid)
+            if (!_bInitialized_XSearchGrid)
             {
                 // The sorting and multi-select flags are read at construction, when sorting is off
                 // and selection is Multiple.
@@ -689,7 +689,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 _pGridView.Columns.Add(DevExpressManager.GetGridColumn(
                     "S", _strSelectionField, UnboundColumnType.Boolean, 30, HorzAlignment.Center, false, FormatType.None, null, 0, true));
                 // The check column is always shown first.
-                _pGridView.Columns["S"].VisibleIndex = 0;
+                _pGridView.Columns[_strSelectionField].VisibleIndex = 0;
 
                 _pCheckEdit.CheckedChanged += new EventHandler(_pCheckEdit_CheckedChanged);
                 _pXText.KeyDown += new KeyEventHandler(_pXText_KeyDown);
@@ -699,7 +699,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 _pGridView.EndSorting += new EventHandler(_pGridView_EndSorting);
                 _pGridView.FocusedRowChanged += new FocusedRowChangedEventHandler(_pGridView_FocusedRowChanged);
 
-                _bInitialized_XGrid = true;
+                _bInitialized_XSearchGrid = true;
             }
         }
 

@@ -425,31 +425,31 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
             _cbeAreaCode.Properties.Appearance.TextOptions.VAlignment = VertAlignment.Center;
             // Disabled and read-only states use the same grey, so the two look alike to the user.
             // The focused colour is distinct.
-            _cbeAreaCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _cbeAreaCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _cbeAreaCode.Properties.AppearanceDisabled.Options.UseBackColor = true;
-            _cbeAreaCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            _cbeAreaCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(255, 255, 128);
             _cbeAreaCode.Properties.AppearanceFocused.Options.UseBackColor = true;
-            _cbeAreaCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _cbeAreaCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _cbeAreaCode.Properties.AppearanceReadOnly.Options.UseBackColor = true;
             _teOfficeCode.Margin = new Padding(0);
             _teOfficeCode.Properties.Appearance.Options.UseTextOptions = true;
             _teOfficeCode.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Default;
             _teOfficeCode.Properties.Appearance.TextOptions.VAlignment = VertAlignment.Center;
-            _teOfficeCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _teOfficeCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _teOfficeCode.Properties.AppearanceDisabled.Options.UseBackColor = true;
-            _teOfficeCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            _teOfficeCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(255, 255, 128);
             _teOfficeCode.Properties.AppearanceFocused.Options.UseBackColor = true;
-            _teOfficeCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _teOfficeCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _teOfficeCode.Properties.AppearanceReadOnly.Options.UseBackColor = true;
             _teSubscriberCode.Margin = new Padding(0);
             _teSubscriberCode.Properties.Appearance.Options.UseTextOptions = true;
             _teSubscriberCode.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Default;
             _teSubscriberCode.Properties.Appearance.TextOptions.VAlignment = VertAlignment.Center;
-            _teSubscriberCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _teSubscriberCode.Properties.AppearanceDisabled.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _teSubscriberCode.Properties.AppearanceDisabled.Options.UseBackColor = true;
-            _teSubscriberCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            _teSubscriberCode.Properties.AppearanceFocused.BackColor = System.Drawing.Color.FromArgb(255, 255, 128);
             _teSubscriberCode.Properties.AppearanceFocused.Options.UseBackColor = true;
-            _teSubscriberCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            _teSubscriberCode.Properties.AppearanceReadOnly.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
             _teSubscriberCode.Properties.AppearanceReadOnly.Options.UseBackColor = true;
 
             //컴포넌트 이벤트 등록

@@ -386,8 +386,7 @@ namespace ZenriLor.WinForm.UI.DevExpress18.BaseControl
                 pDataRowView = _pTreeList.GetDataRecordByNode(tlnParent) as DataRowView;
                 if (pDataRowView != null)
                 {
-                    TField pTemp = (TField)pDataRowView[strField];
-                    pValueList.Add(pTemp);
+                    pValueList.Add((TField)pDataRowView[strField]);
                 }
             }
 
