@@ -22,13 +22,13 @@ namespace ZenriLor
         /// <summary>
         /// 서비스 확인 메서드 - 프로세스 검색후 서비스명 검색(검색 기본명 mssql : 기본명이 변경이되면 검색안됌)
         /// </summary>
-        /// <param name="strInstaceName">검색 기본명 mssql : 기본명이 변경이되면 검색안됌</param>
+        /// <param name="strInstanceName">검색 기본명 mssql : 기본명이 변경이되면 검색안됌</param>
         /// <returns></returns>
-        public static Boolean CheckService(String strInstaceName)
+        public static Boolean CheckService(String strInstanceName)
         {
             // For example, the instance SQLEXPRESS gives MSSQL$SQLEXPRESS, the same name
             // SQLExpressManager checks.
-            return ProcessManager.CheckService("MSSQL$" + strInstaceName);
+            return ProcessManager.CheckService("MSSQL$" + strInstanceName);
         }
 
         /// <summary>
@@ -43,11 +43,11 @@ namespace ZenriLor
         /// <summary>
         /// 프로세스 실행 메서드 - MSSQL+$로 인스턴스 이름을 붙여 클래스 재사용성 보장
         /// </summary>
-        public static void ExecuteService(String strInstaceName)
+        public static void ExecuteService(String strInstanceName)
         {
             // This uses the same naming rule as CheckService, so both calls target one service for
             // a given instance name.
-            ProcessManager.ExecuteService("MSSQL$" + strInstaceName);
+            ProcessManager.ExecuteService("MSSQL$" + strInstanceName);
         }
     }
 }
